@@ -1,0 +1,47 @@
+using UnityEngine;
+
+public class Aimsensitivity : MonoBehaviour 
+{
+	public UILabel labl;
+	// Use this for initialization
+	void Start()
+	{
+		var controller = FindObjectOfType(typeof(ModeController)) as ModeController;
+		// With no ModeController in the scene, the label is left unchanged.
+		if(controller)
+		{
+
+			var data = controller.getMainPlayer().GetComponent<DemoFppCharaCS>();
+			labl.text =  "" + data.horzAimSpeed;
+		}
+	}
+
+	void OnClick()
+	{
+		Debug.Log("" + gameObject.name);
+		// The object name picks the direction. Each click changes the player's horizontal aim
+		// speed by one and refreshes the label.
+		if(name.Equals("btn_up"))
+		{	
+			var controller = FindObjectOfType(typeof(ModeController)) as ModeController;
+			if(controller)
+			{
+				
+				var data = controller.getMainPlayer().GetComponent<DemoFppCharaCS>();
+				data.horzAimSpeed++;
+				labl.text =  "" + data.horzAimSpeed;
+			}
+		}
+		else if(name.Equals("btn_down"))
+		{
+			var controller = FindObjectOfType(typeof(ModeController)) as ModeController;
+			if(controller)
+			{
+				
+				var data = controller.getMainPlayer().GetComponent<DemoFppCharaCS>();
+				data.horzAimSpeed--;
+				labl.text =  "" + data.horzAimSpeed;
+			}
+		}
+	}
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class CurrentScreen : MonoBehaviour
+{
+	//--------------------------------------------------------------------------
+	//--------------------------------------------------------------------------
+	private void Start()
+	{
+		
+
+	}//void Start()
+	
+	//--------------------------------------------------------------------------
+	//--------------------------------------------------------------------------
+	private void Update()
+	{
+		
+	}//void Update()
+	
+	//--------------------------------------------------------------------------
+	//--------------------------------------------------------------------------
+	public static void ActivateAll(bool activate,string Menu)
+	{
+		// Enables or disables every collider under the object with this tag, so input to that menu
+		// is blocked or allowed. A missing tag gives a null obj and the next line throws.
+		GameObject obj = GameObject.FindGameObjectWithTag(Menu);
+		Collider[] CC = obj.GetComponentsInChildren<Collider>();
+		
+		foreach (Collider child in CC) 
+		{
+			child.enabled = activate;
+		}//foreach (Collider child in CC)
+	}//public static void ActivateAll(bool activate,string Menu)
+}//public class CurrentScreen : MonoBehaviour
