@@ -1,7 +1,6 @@
 using UnityEngine;
 using AnimationController;
 using System;
-using UnityEngine.UI;
 
 [AddComponentMenu("ControlFreak-Demos-CS/GunCS")]
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Pause overlay that lists the current mission's dinosaur names and targets. Targets is indexed in
