@@ -1,0 +1,94 @@
+// Stand-in for NGUI 2.x (UIWidget, UISprite, UISlicedSprite, UILabel, UITexture, UIPanel, UISlider, UIDraggablePanel,
+// UIImageButton, UILocalize): the widgets keep what the scripts set (text, sprite name, colour, fill, slider value);
+// nothing is drawn. UISlider sends OnSliderChange(float) when its value changes; UIDraggablePanel moves its children.
+using UnityEngine;
+
+public abstract class UIWidget : MonoBehaviour
+{
+	public Color color = new Color(1f, 1f, 1f, 1f);
+
+	// Sizes the widget to its art in NGUI; there is no art here.
+	public void MakePixelPerfect() { }
+}
+
+public class UISprite : UIWidget
+{
+	public enum Type { Simple, Sliced, Tiled, Filled }
+
+	public string spriteName;
+	public float fillAmount = 1f;
+
+	public virtual Type type { get { return Type.Simple; } }
+}
+
+public class UISlicedSprite : UISprite
+{
+	public override Type type { get { return Type.Sliced; } }
+}
+
+public class UILabel : UIWidget
+{
+	public string text = "";
+}
+
+public class UITexture : UIWidget { }
+
+public class UIPanel : MonoBehaviour
+{
+	public Vector4 clipRange;
+	public float alpha = 1f;
+}
+
+public class UISlider : MonoBehaviour
+{
+	public GameObject eventReceiver;
+	public string functionName = "OnSliderChange";
+	public float rawValue = 1f;
+
+	// Setting a new value (clamped to 0..1) sends functionName(value) to eventReceiver, or to this object if none is set.
+	public float sliderValue
+	{
+		get { return rawValue; }
+		set
+		{
+			float v = Mathf.Clamp01(value);
+			if (v == rawValue) return;
+			rawValue = v;
+			GameObject receiver = eventReceiver != null ? eventReceiver : gameObject;
+			if (!string.IsNullOrEmpty(functionName)) receiver.SendMessage(functionName, v, SendMessageOptions.DontRequireReceiver);
+		}
+	}
+}
+
+public class UIDraggablePanel : MonoBehaviour
+{
+	public void MoveRelative(Vector3 relative)
+	{
+		foreach (Transform child in transform) child.localPosition += relative;
+	}
+}
+
+public class UIImageButton : MonoBehaviour
+{
+	public UISprite target;
+	public string normalSprite, hoverSprite, pressedSprite;
+
+	void OnPress(bool isPressed)
+	{
+		UISprite sprite = target != null ? target : GetComponentInChildren<UISprite>();
+		string name = isPressed ? pressedSprite : normalSprite;
+		if (sprite != null && !string.IsNullOrEmpty(name)) sprite.spriteName = name;
+	}
+}
+
+// There is no localisation table here, so a label shows its key.
+public class UILocalize : MonoBehaviour
+{
+	public string key;
+
+	public void Localize()
+	{
+		UILabel label = GetComponent<UILabel>();
+		if (label != null && !string.IsNullOrEmpty(key)) label.text = key;
+	}
+}
