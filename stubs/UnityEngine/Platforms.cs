@@ -1,0 +1,85 @@
+// Stand-in for the Unity engine (platform services): Social sign-in/achievements where nobody signs in, and Unity Ads that are always ready and finish at once.
+using System;
+
+namespace UnityEngine.SocialPlatforms
+{
+	public interface IUserProfile { string userName { get; } string id { get; } }
+	public interface ILocalUser : IUserProfile
+	{
+		bool authenticated { get; }
+		bool underage { get; }
+		void Authenticate(Action<bool> callback);
+	}
+	public interface IAchievement { string id { get; set; } double percentCompleted { get; set; } void ReportProgress(Action<bool> callback); }
+	public interface ISocialPlatform
+	{
+		ILocalUser localUser { get; }
+		void ReportProgress(string achievementID, double progress, Action<bool> callback);
+		void ReportScore(long score, string board, Action<bool> callback);
+		void ShowAchievementsUI();
+		void ShowLeaderboardUI();
+	}
+
+	internal sealed class LocalUser : ILocalUser
+	{
+		public string userName { get { return ""; } }
+		public string id { get { return "0"; } }
+		public bool authenticated { get { return false; } }
+		public bool underage { get { return false; } }
+		public void Authenticate(Action<bool> callback) { Debug.Log("Social: sign-in is not available"); callback?.Invoke(false); }
+	}
+
+	internal sealed class LocalPlatform : ISocialPlatform
+	{
+		public ILocalUser localUser { get; } = new LocalUser();
+		public void ReportProgress(string achievementID, double progress, Action<bool> callback) { Debug.Log("Social: not signed in, progress " + achievementID + " " + progress + " not reported"); callback?.Invoke(false); }
+		public void ReportScore(long score, string board, Action<bool> callback) { Debug.Log("Social: not signed in, score " + score + " on " + board + " not reported"); callback?.Invoke(false); }
+		public void ShowAchievementsUI() { Debug.Log("Social: achievements UI (not signed in)"); }
+		public void ShowLeaderboardUI() { Debug.Log("Social: leaderboard UI (not signed in)"); }
+	}
+}
+
+namespace UnityEngine
+{
+	using UnityEngine.SocialPlatforms;
+
+	public static class Social
+	{
+		public static ISocialPlatform Active { get; set; } = new LocalPlatform();
+		public static ILocalUser localUser { get { return Active.localUser; } }
+		public static void ReportProgress(string achievementID, double progress, Action<bool> callback) { Active.ReportProgress(achievementID, progress, callback); }
+		public static void ReportScore(long score, string board, Action<bool> callback) { Active.ReportScore(score, board, callback); }
+		public static void ShowAchievementsUI() { Active.ShowAchievementsUI(); }
+		public static void ShowLeaderboardUI() { Active.ShowLeaderboardUI(); }
+	}
+}
+
+namespace UnityEngine.Advertisements
+{
+	public enum ShowResult { Failed, Skipped, Finished }
+	public class ShowOptions
+	{
+		public Action<ShowResult> resultCallback { get; set; }
+		public string gamerSid { get; set; }
+	}
+	public static class Advertisement
+	{
+		public static bool isInitialized { get; private set; }
+		public static bool isSupported { get { return true; } }
+		public static bool isShowing { get { return false; } }
+		public static bool testMode { get; set; }
+		public static int shows { get; private set; }
+		public static void Initialize(string gameId) { Initialize(gameId, false); }
+		public static void Initialize(string gameId, bool testMode) { isInitialized = true; Advertisement.testMode = testMode; }
+		public static bool IsReady() { return true; }
+		public static bool IsReady(string zoneId) { return true; }
+		public static void Show() { Show(null, null); }
+		public static void Show(string zoneId) { Show(zoneId, null); }
+		public static void Show(string zoneId, ShowOptions options)
+		{
+			shows++;
+			Debug.Log("Advertisement: showing ad" + (zoneId != null ? " (" + zoneId + ")" : "") + ", finished");
+			options?.resultCallback?.Invoke(ShowResult.Finished);
+		}
+	}
+}
