@@ -31,7 +31,7 @@ public class MainMenuManager : IMenuManager
 		// throws if androidPanel is absent or inactive.
 		if(gameObject.tag == "MainMenu")
 		{
-			StoreMenuEventListner.isStateSet = false;
+			StoreMenuManager.isStateSet = false;
 			BankScreenEventListner.isStateSet = false;
 			InventoryScreenEventListner.isStateSet = false;
 			

@@ -43,7 +43,7 @@ public class MissionsMenuManager : IMenuManager
         Time.timeScale = 1;
 
         // Set the Game State to zero so that when we want to watch reward ad for store it should work fine.
-        StoreMenuEventListner.isStateSet = false;
+        StoreMenuManager.isStateSet = false;
         BankScreenEventListner.isStateSet = false;
         InventoryScreenEventListner.isStateSet = false;
 

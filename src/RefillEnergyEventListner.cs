@@ -47,7 +47,7 @@ public class RefillEnergyEventListner : MonoBehaviour {
             SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND);
             SingeltonBase<GameManager>.Instance.SetCurrentGameState(SingeltonBase<GameManager>.Instance.GetPreviousGameState());
             Destroy(GameObject.FindGameObjectWithTag("RefillEnergy"));
-            MissionScreenEventListner.refillEnergy = false;
+            MissionsMenuManager.refillEnergy = false;
         }
         else if (gameObject.name == "okBtn")
         {
@@ -68,13 +68,13 @@ public class RefillEnergyEventListner : MonoBehaviour {
 
                     // Only when the refill was opened from the mission screen: spend the mission's
                     // energy and start it. Mission numbers start at 1, hence the -1.
-                    if (MissionScreenEventListner.refillEnergy && SingeltonBase<GameManager>.Instance.GetCurrentGameState() == GameManager.GameState.MISSIONSSCREEN)
+                    if (MissionsMenuManager.refillEnergy && SingeltonBase<GameManager>.Instance.GetCurrentGameState() == GameManager.GameState.MISSIONSSCREEN)
                     {
                         if (SingeltonBase<GameManager>.Instance.SubtractEnergy(MissionManager.mission[UserPrefs.currentMissionNo - 1].energyToConsume))
                         {
                             MissionManager.ResetCurrentMissionStats();
                             SingeltonBase<MenuManager>.Instance.SwitchNextMenu();
-                            MissionScreenEventListner.refillEnergy = false;
+                            MissionsMenuManager.refillEnergy = false;
                         }
                     }
             }

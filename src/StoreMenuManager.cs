@@ -11,8 +11,8 @@ public class StoreMenuManager : IMenuManager {
     
     public static GameManager.GameState state;    
     /// <summary>
-    /// Cleared by MissionsMenuManager.Start as StoreMenuEventListner.isStateSet so the store's
-    /// reward-ad flow starts fresh.
+    /// Cleared by MainMenuManager.Start and MissionsMenuManager.Start so the store's reward-ad flow
+    /// starts fresh.
     /// </summary>
     public static bool isStateSet = false;
 

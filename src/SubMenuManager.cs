@@ -39,11 +39,31 @@ public class SubMenuManager : SingeltonBase<SubMenuManager>
 				// screen before its object is removed.
 				SingeltonBase<MenuManager>.Instance.Deregister(SingeltonBase<GameManager>.Instance.GetPreviousGameState());
 				DestoryPreviousMenu(SingeltonBase<GameManager>.Instance.GetPreviousGameState());
+				Instantiate(Resources.Load("Menus_/MainMenu"));
 				break;
 
 			case GameManager.GameState.MISSIONSSCREEN:
 				SingeltonBase<MenuManager>.Instance.Deregister(SingeltonBase<GameManager>.Instance.GetPreviousGameState());
 				DestoryPreviousMenu(SingeltonBase<GameManager>.Instance.GetPreviousGameState());
+				Instantiate(Resources.Load("Menus_/MissionsScreen"));
+				break;
+
+			case GameManager.GameState.ENVIRONEMNTS:
+				SingeltonBase<MenuManager>.Instance.Deregister(SingeltonBase<GameManager>.Instance.GetPreviousGameState());
+				DestoryPreviousMenu(SingeltonBase<GameManager>.Instance.GetPreviousGameState());
+				Instantiate(Resources.Load("Menus_/EnvironmentsScreen"));
+				break;
+
+			case GameManager.GameState.WEAPONSCREEN:
+				SingeltonBase<MenuManager>.Instance.Deregister(SingeltonBase<GameManager>.Instance.GetPreviousGameState());
+				DestoryPreviousMenu(SingeltonBase<GameManager>.Instance.GetPreviousGameState());
+				Instantiate(Resources.Load("Menus_/GunShopScreen"));
+				break;
+
+			case GameManager.GameState.LOADING:
+				SingeltonBase<MenuManager>.Instance.Deregister(SingeltonBase<GameManager>.Instance.GetPreviousGameState());
+				DestoryPreviousMenu(SingeltonBase<GameManager>.Instance.GetPreviousGameState());
+				Application.LoadLevel("Enviornment0" + (UserPrefs.currentEnvironmentNo + 1));
 				break;
 
 			// Time is frozen after the completion prefab is spawned; whatever leaves this screen
@@ -131,6 +151,18 @@ public class SubMenuManager : SingeltonBase<SubMenuManager>
 				break;
 			case GameManager.GameState.BUYWEAPON:
 				Instantiate(Resources.Load("Menus_/BuyWeaponScreen"));
+				break;
+			case GameManager.GameState.UNLOCK_ALL_EPISODES:
+				Instantiate(Resources.Load("Menus_/UnlockAllEpisodesScreen"));
+				break;
+			case GameManager.GameState.UNLOCK_EPISODE:
+				Instantiate(Resources.Load("Menus_/EpisodeUnlockScreen"));
+				break;
+			case GameManager.GameState.REFILLENERGY:
+				Instantiate(Resources.Load("Menus_/RefillEnergyScreen"));
+				break;
+			case GameManager.GameState.BUYPACKAGE:
+				Instantiate(Resources.Load("Menus_/BuyPackageScreen"));
 				break;
 
 		}
@@ -243,6 +275,41 @@ public class SubMenuManager : SingeltonBase<SubMenuManager>
 				break;
 			case GameManager.GameState.UNLOCKMISSION:
 
+				break;
+			case GameManager.GameState.ENVIRONEMNTS:
+				GameObject environmentsScreen = GameObject.FindGameObjectWithTag("Environments");
+				if (environmentsScreen != null)
+				{
+					Destroy(environmentsScreen);
+				}
+				break;
+			case GameManager.GameState.WEAPONSCREEN:
+				GameObject weaponScreen = GameObject.FindGameObjectWithTag("WeaponScreen");
+				if (weaponScreen != null)
+				{
+					Destroy(weaponScreen);
+				}
+				break;
+			case GameManager.GameState.UNLOCK_ALL_EPISODES:
+				GameObject unlockAllEpisodes = GameObject.FindGameObjectWithTag("UnlockAllEpisodes");
+				if (unlockAllEpisodes != null)
+				{
+					Destroy(unlockAllEpisodes);
+				}
+				break;
+			case GameManager.GameState.UNLOCK_EPISODE:
+				GameObject episodeUnlock = GameObject.FindGameObjectWithTag("EpisodeUnlock");
+				if (episodeUnlock != null)
+				{
+					Destroy(episodeUnlock);
+				}
+				break;
+			case GameManager.GameState.BUYPACKAGE:
+				GameObject buyPackage = GameObject.FindGameObjectWithTag("BuyPackage");
+				if (buyPackage != null)
+				{
+					Destroy(buyPackage);
+				}
 				break;
 
 

@@ -11,6 +11,7 @@ public class SwitchScene : MonoBehaviour {
         if(UserPrefs.isMissionCompleted){
             UserPrefs.currentMissionNo += 1;
             UserPrefs.isMissionCompleted = false;
+            if(UserPrefs.currentMissionNo > UserPrefs.totalMissions[UserPrefs.currentEnvironmentNo]) Instantiate(Resources.Load("Menus_/GameCompleteScreen"));
             // Clamped to the environment's mission count, so the last mission stays selected.
             if(UserPrefs.currentMissionNo >= UserPrefs.totalMissions[UserPrefs.currentEnvironmentNo]){
                   UserPrefs.currentMissionNo  = UserPrefs.totalMissions[UserPrefs.currentEnvironmentNo];

@@ -1,0 +1,4 @@
+namespace MissionControler
+{
+	public enum ActionPose { STAND, CROUCH, SIT, LIE }
+}

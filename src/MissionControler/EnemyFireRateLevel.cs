@@ -1,0 +1,4 @@
+namespace MissionControler
+{
+	public enum EnemyFireRateLevel { LOW, MEDIUM, HIGH }
+}

@@ -1,0 +1,4 @@
+namespace MissionControler
+{
+	public enum GunType { PISTOL, SHOTGUN, ASSAULT, SNIPER }
+}

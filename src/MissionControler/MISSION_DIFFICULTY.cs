@@ -1,0 +1,4 @@
+namespace MissionControler
+{
+	public enum MISSION_DIFFICULTY { EASY, MEDIUM, HARD, EXPERT }
+}

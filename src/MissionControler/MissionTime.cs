@@ -1,0 +1,4 @@
+namespace MissionControler
+{
+	public enum MissionTime { DAY, NIGHT }
+}

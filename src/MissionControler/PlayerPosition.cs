@@ -1,0 +1,4 @@
+namespace MissionControler
+{
+	public enum PlayerPosition { GROUND, ROOF, TOWER }
+}
