@@ -13,7 +13,7 @@ public class Walk : AnimalState {
 
     void Start()
     {
-    	animal = animal.gameObject;
+    	animal = gameObject;
 		animalController = animal.GetComponent<AnimalController>();
     }
 
@@ -24,7 +24,7 @@ public class Walk : AnimalState {
     }
     public override void execute(GameObject animal)
     {
-        AnimalController animalController = animal.GetComponent<AnimalController>();
+        animalController = animal.GetComponent<AnimalController>();
         animalController.Agent.enabled = true;
         // Clears any path left over from the previous state before the new destination is set.
         animalController.Agent.ResetPath();

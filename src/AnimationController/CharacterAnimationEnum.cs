@@ -1,0 +1,14 @@
+namespace AnimationController
+{
+	public enum CharacterAnimationEnum
+	{
+		WALK,
+		RUNANDATTACK,
+		HIT,
+		ENEMYHIT,
+		HEADSHOT,
+		STARTFIRE,
+		PAUSEFIRE,
+		DRAG
+	}
+}

@@ -1,0 +1,9 @@
+namespace CharacterAnimationController
+{
+	public interface ICharacterAnimationController
+	{
+		void setRandomNumber(int number);
+		bool getHit();
+		void doDead(float animationSpeed);
+	}
+}

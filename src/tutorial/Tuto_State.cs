@@ -1,0 +1,24 @@
+namespace tutorial
+{
+	// In the order of TutorialController.ChangeState's switch.
+	public enum Tuto_State
+	{
+		RESET,
+		STORY,
+		WELCOME,
+		SWIPE_TO_MOVE,
+		MOVE_SUCCESFUL,
+		TURN_USE_BINOCULARS,
+		SWIPE_TO_ROTATE_SUCCESS_FULL,
+		SWIPE_TO_ROTATE,
+		LOCATE,
+		DISTANCE_TUTORIAL,
+		TURN_ON_BINOCULARS,
+		LOOK_DINOSAUR,
+		TAKE_SHOT,
+		FIRE_BUTTON_PRESSED,
+		TAKE_SECOND_SHOT,
+		DEATH,
+		SHOW_DINOSAUR
+	}
+}
