@@ -33,15 +33,15 @@ public class CashBoxController : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Shows the panel whose Cash is closest above the package price, or least below it; with cash
-	/// 500 and 1000 and price 800, the first gives -300 and wins.
+	/// Shows the panel whose Cash is closest above the package price, or, when none covers it, the
+	/// one closest below; with cash 500 and 1000 and price 800, the second (200 over) wins.
 	/// </summary>
 	public void getCashBox(){
 		int[] x = new int[CashPanels.Length];
 		
 		for(int i=0;i<CashPanels.Length;i++){
 			x[i] = CashPanels[i].GetComponent<PriceController>().Cash - GameManager.Instance.currentPackage.price;
-			
+			if(x[i] < 0) x[i] = int.MaxValue / 2 - x[i];
 		}
 		
 		int val = Min(x);

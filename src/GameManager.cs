@@ -25,6 +25,7 @@ public class GameManager : SingeltonBase<GameManager>
 	}
 
 	public static bool isGameOver;
+	// The offer shown until a mission picks its own (PackageController sets it up to mission 10).
 	public Package currentPackage;
 	public Package[] Packages = { offer(3, 0, 0, 20, PackageNames.package.PACKAGE1), offer(4, 1, 1, 25, PackageNames.package.PACKAGE2),
 		offer(5, 2, 2, 30, PackageNames.package.PACKAGE3), offer(6, 2, 3, 35, PackageNames.package.PACKAGE4) };
@@ -32,7 +33,6 @@ public class GameManager : SingeltonBase<GameManager>
 	public AudioClip[] soundClips;
 
 	// Store products by PurchasePackage index: four cash packs, three deals (cash, kits, skulls), all episodes.
-	const string productPrefix = "com.brilaro.jungle.dino.hunting3d.";
 	static readonly string[] products = { "cash1", "cash2", "cash3", "cash4", "deal1", "deal2", "deal3", "unlockall" };
 	static readonly int[] productCash = { 1000, 3000, 7500, 20000, 2000, 5000, 15000, 0 };
 	static readonly int[] productKits = { 0, 0, 0, 0, 3, 5, 10, 0 };
@@ -54,6 +54,7 @@ public class GameManager : SingeltonBase<GameManager>
 	protected override void Awake()
 	{
 		base.Awake();
+		if (currentPackage == null) currentPackage = Packages[0];
 		if (Instance == this && FindObjectOfType(typeof(UnityAdsEventListener)) == null)
 		{
 			gameObject.AddComponent<UnityAdsEventListener>();
@@ -113,6 +114,12 @@ public class GameManager : SingeltonBase<GameManager>
 		if (back)
 		{
 			history.RemoveAt(history.Count - 1);
+		}
+		else if (history.Count > 0 && SingeltonBase<MenuManager>.Instance.isMajorScreen(state) && !SingeltonBase<MenuManager>.Instance.isMajorScreen(previousState))
+		{
+			// A dialog that sends the player on to another screen is closed by it: going back
+			// from there returns to the screen under the dialog.
+			previousState = history[history.Count - 1];
 		}
 		else
 		{
@@ -222,7 +229,7 @@ public class GameManager : SingeltonBase<GameManager>
 	/// </summary>
 	public void PurchasePackage(int packageIndex)
 	{
-		InAppBilling.Purchase(productPrefix + products[packageIndex], purchased);
+		InAppBilling.Purchase(products[packageIndex], purchased);
 	}
 
 	void purchased(string productId, bool paid)
@@ -288,6 +295,9 @@ public class GameManager : SingeltonBase<GameManager>
 
 	public void SubmitAchievement()
 	{
+		// The flags that earn achievements are kept, so a report the service cannot take now is
+		// made again later.
+		UserPrefs.Save();
 		reportAchievement("achievement_facebook_fan", UserPrefs.isFbFan);
 		reportAchievement("achievement_twitter_announcer", UserPrefs.isTwitterAnnouncer);
 		reportAchievement("achievement_rate_us", UserPrefs.isRatesUS);

@@ -142,7 +142,9 @@ public class MenuManager : SingeltonBase<MenuManager>
 	IEnumerator animateUnlock()
 	{
 		yield return null;
-		EnvironmentsMenuManager environments = FindObjectOfType(typeof(EnvironmentsMenuManager)) as EnvironmentsMenuManager;
+		// The new screen, as registered; the old one may still be waiting for its destruction.
+		int index = keys.IndexOf(Key.EnvironmentsMenuManager);
+		EnvironmentsMenuManager environments = index >= 0 && screens[index] ? screens[index].GetComponent<EnvironmentsMenuManager>() : null;
 		if (environments) environments.animateUnlockEnvironment();
 	}
 
