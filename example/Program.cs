@@ -33,7 +33,7 @@ public static class Program
 				new GameObject(type.Name).AddComponent(type);
 			return;
 		}
-		foreach (string root in new[] { "ModeController", "PLAYER_first", "HudNew", "MissionArea" })
+		foreach (string root in new[] { "ModeController", "3rdPerson", "MissionArea", "HudNew" })
 			((GameObject)UnityEngine.Object.Instantiate(Resources.Load("Levels/" + root))).name = root;
 	}
 
@@ -65,13 +65,14 @@ public static class Program
 		Host.Run(0.2f);
 	}
 
-	/// Turns the player to the given yaw and the view to the given pitch, in degrees.
+	/// Turns the player to the given yaw and the view to the given pitch (down positive), in degrees;
+	/// the player's aim holds them, as it keeps the body and the camera turned each frame.
 	static void Look(float yaw, float pitch)
 	{
 		GameObject player = GameObject.FindGameObjectWithTag("ActivePlayer");
-		Camera camera = Camera.main;
-		if (player != null) player.transform.eulerAngles = new Vector3(0, yaw, 0);
-		if (camera != null) camera.transform.localEulerAngles = new Vector3(pitch, 0, 0);
+		DemoFppCharaCS chara = player != null ? player.GetComponent<DemoFppCharaCS>() : null;
+		if (chara != null) { chara.aimHorz = yaw; chara.aimVert = pitch; }
+		else if (player != null) player.transform.eulerAngles = new Vector3(0, yaw, 0);
 		Host.Run(0.1f);
 	}
 
