@@ -9,7 +9,7 @@ public static class UnityAdsHelper
 	public static bool isRewardedAd;
 	public static System.Action onFinished;
 	public static System.Action onFailed;
-	const string gameId = "jungle-dino-hunting";
+	const string gameId = "rewarded-video";
 
 	public static void Initialize()
 	{

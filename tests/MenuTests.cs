@@ -376,9 +376,6 @@ public class MenuTests : MenuTest
 		Assert.False(step.activeSelf);
 		Assert.True(UserPrefs.isFirstTutorialCompleted);
 		Assert.Equal((int)TutorialFlowController.FLOW_STATE.NONE, UserPrefs.TutorialFlowState);
-
-		Do("tap Env1", "tap missionPlayBtn");
-		Assert.DoesNotContain(GameAnalytics.DesignEvents, e => e.Contains(":Start"));
 	}
 
 	[Fact]

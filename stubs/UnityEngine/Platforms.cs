@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (platform services): Social sign-in/achievements where nobody signs in, and Unity Ads that are always ready and finish at once.
+// Stand-in for the Unity engine (platform services): Social sign-in/achievements where nobody signs in, and Unity Ads that are always ready and finish on the next frame.
 using System;
 
 namespace UnityEngine.SocialPlatforms
@@ -79,7 +79,15 @@ namespace UnityEngine.Advertisements
 		{
 			shows++;
 			Debug.Log("Advertisement: showing ad" + (zoneId != null ? " (" + zoneId + ")" : "") + ", finished");
-			options?.resultCallback?.Invoke(ShowResult.Finished);
+			// The ad plays over the game: its result arrives on the next frame, after the caller's own lines.
+			var playback = new GameObject("Advertisement");
+			Object.DontDestroyOnLoad(playback);
+			playback.AddComponent<AdPlayback>().done = () => options?.resultCallback?.Invoke(ShowResult.Finished);
 		}
+	}
+	class AdPlayback : MonoBehaviour
+	{
+		internal Action done;
+		void Update() { Destroy(gameObject); var d = done; done = null; d?.Invoke(); }
 	}
 }
