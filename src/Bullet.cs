@@ -2,21 +2,23 @@ using UnityEngine;
 using AnimationController;
 
 // The pooled projectile ModeController.getEnemyBullet hands out. It flies along its forward axis and
-// goes back to the pool when it hits something or after maxLifetime. Only a bullet armed by setDamage
-// (an enemy's shot) hurts the player, when it meets one of the player's colliders; the player's own
-// tracer from GunCS is never armed.
+// goes back to the pool when it hits something or after maxLifetime. Only an armed bullet (an enemy's
+// shot) hurts the player, when it meets one of the player's colliders: a soldier or the kidnapper arms
+// the pooled one by setDamage; a turret's own bullet prefab (EnemyController instantiates it) is
+// armed by its isEnemyShot and damage fields. The player's own tracer from GunCS is never armed.
 public class Bullet : MonoBehaviour
 {
 	public float speed = 150f;
 	public float maxLifetime = 2f;
-	EnemyBulletDamage damage;
+	public bool isEnemyShot;
+	public EnemyBulletDamage damage = EnemyBulletDamage.MEDIUM;
 	bool armed;
 	float endTime;
 	static readonly string[] playerTags = { "Player", "FrontLeftCollider", "FrontRightCollider", "BackCollider", "BackLeftCollider", "BackRightCollider", "LeftCollider", "RightCollider" };
 
 	void OnEnable()
 	{
-		armed = false;
+		armed = isEnemyShot;
 		endTime = Time.time + maxLifetime;
 	}
 
@@ -50,7 +52,7 @@ public class Bullet : MonoBehaviour
 
 	void recycle()
 	{
-		armed = false;
+		armed = isEnemyShot;
 		if (ObjectPoolNew.instance) ObjectPoolNew.instance.PoolObject(gameObject);
 		if (gameObject.activeSelf) Destroy(gameObject);
 	}

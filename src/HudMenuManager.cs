@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The mission HUD's buttons (on the HUD root "HudNew") and the HUD parts MenuManager updates:
-/// health bar, shield icon, medical-kit count and the objective fly-over's BEGIN button.
+/// health bar, shield icon, medical-kit count and the objective fly-over's BEGIN button. At the start
+/// of a mission it also shows the equipped radar.
 /// </summary>
 public class HudMenuManager : IMenuManager
 {
@@ -19,6 +20,9 @@ public class HudMenuManager : IMenuManager
 		if (healthKitLabel) healthKitLabel.text = UserPrefs.totalHealthKits > 0 ? UserPrefs.totalHealthKits.ToString() : "+";
 		SingeltonBase<MenuManager>.Instance.setHealthBar(UserPrefs.MAX_HEALTH_VALUE);
 		SingeltonBase<MenuManager>.Instance.setShieldSprite();
+		// The equipped radar (distance meter) is on screen from the start of the mission.
+		RadarController radar = GetComponent<RadarController>();
+		if (radar) radar.ActiveEquipedRadar();
 	}
 
 	public override void onClickFunction(ButtonNames.ButtonName btnName, GameObject btn)

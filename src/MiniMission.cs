@@ -194,9 +194,8 @@ public class MiniMission : MonoBehaviour
 
     void Start()
     {
-        // Zeroed before it is added, so only bossCount goes into the kill total here. Each soldier
+        // The soldiers that come back from hidden spawn spots and the boss count here. Each soldier
         // and each target animal adds its own count when it registers.
-        totalInvisibleEnemy = 0;
 		MissionManager.currentMission.TotalEnemiesToKill += totalInvisibleEnemy+bossCount; 
 
     }

@@ -180,8 +180,7 @@ namespace AnimationController
 			{
 				case CharacterAnimationEnum.WALK: move(walkSpeed, "Walk"); break;
 				case CharacterAnimationEnum.RUNANDATTACK: move(runSpeed, "Run"); break;
-				case CharacterAnimationEnum.HIT:
-				case CharacterAnimationEnum.ENEMYHIT: takeDamage(WeaponController.currentWeapon.Damage, false); break;
+				case CharacterAnimationEnum.HIT: takeDamage(WeaponController.currentWeapon.Damage, false); break;
 				case CharacterAnimationEnum.HEADSHOT: takeDamage(health, true); break;
 				case CharacterAnimationEnum.STARTFIRE: startFire(); break;
 				case CharacterAnimationEnum.PAUSEFIRE: PauseFire(); break;
