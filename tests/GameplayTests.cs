@@ -780,13 +780,12 @@ public class GameplayTests : MenuTest
 			Mission.ObjectiveAcived();
 			Assert.Equal(State.GAMEPLAY, State);
 
-			// The time freezer (no HUD button calls it): clock stopped, world at half speed, fisheye,
-			// for 7 scaled seconds.
-			Object.FindObjectOfType<TimerControl>().FreezeTime();
+			// The time freezer: clock stopped, world at half speed, fisheye, for 7 scaled seconds.
 			string frozenAt = Label("timerLabel");
+			Do("tap timeFreezeBtn");
 			Assert.Equal(0.5f, Time.timeScale);
 			Assert.True(Camera.main.GetComponent<Fisheye>().enabled);
-			Do("wait 13.8");
+			Do("wait 13.6");
 			Assert.Equal(frozenAt, Label("timerLabel"));
 			Assert.Equal(State.GAMEPLAY, State);
 			Do("wait 0.4");

@@ -1,5 +1,5 @@
 // Stand-in for NGUI 2.x (UIWidget, UISprite, UISlicedSprite, UILabel, UITexture, UIPanel, UISlider, UIDraggablePanel,
-// UIImageButton, UILocalize): the widgets keep what the scripts set (text, sprite name, colour, fill, slider value);
+// UIButtonMessage, UIImageButton, UILocalize): the widgets keep what the scripts set (text, sprite name, colour, fill, slider value);
 // nothing is drawn. UISlider sends OnSliderChange(float) when its value changes; UIDraggablePanel moves its children.
 using UnityEngine;
 
@@ -65,6 +65,18 @@ public class UIDraggablePanel : MonoBehaviour
 	public void MoveRelative(Vector3 relative)
 	{
 		foreach (Transform child in transform) child.localPosition += relative;
+	}
+}
+
+// Sends functionName to target (or this object) when the button is clicked.
+public class UIButtonMessage : MonoBehaviour
+{
+	public GameObject target;
+	public string functionName;
+
+	void OnClick()
+	{
+		(target != null ? target : gameObject).SendMessage(functionName, SendMessageOptions.DontRequireReceiver);
 	}
 }
 
