@@ -12,6 +12,7 @@ public class MissionFailMenuManager : IMenuManager {
 	void Start ()
 	{		
 		GameManager.isGameOver = true;
+		if (reasonLabel) reasonLabel.text = MissionManager.missionFailedReason;
 		
 		SingeltonBase<GAManager>.Instance.LogDesignEvent("MissionFail::Enviornment0"+(UserPrefs.currentEnvironmentNo+1).ToString()+"_"+UserPrefs.environments[UserPrefs.currentEnvironmentNo]+":Mission"+UserPrefs.currentMissionNo.ToString());
 		// A loss adds one skull per headshot, while a win adds one per two.

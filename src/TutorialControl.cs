@@ -3,7 +3,9 @@ using UnityEngine;
 // The older (soldier) tutorial, still driven by GunCS, the briefing screens, the objectives and the
 // practice targets next to tutorial.TutorialController. It keeps the current step and calls the gun's
 // tutorial hooks by name: aiming at a practice target lets the gun fire at targets, aiming at an enemy
-// lets it fire at enemies (in mission 1 only once the dinosaur tutorial asks for the shot).
+// lets it fire at enemies (in mission 1 only once the dinosaur tutorial asks for the shot). In mission 2
+// it also takes the dinosaur tutorial on from the binoculars to the distance meter once the dinosaur
+// has been seen through them.
 public class TutorialControl : MonoBehaviour
 {
 	public enum TutorialState
@@ -75,16 +77,31 @@ public class TutorialControl : MonoBehaviour
 	{
 		if (!isRunning || UserPrefs.isTutorialCompleted || !findGun()) return;
 		RaycastHit hit = gun.GetHitInfo();
-		if (!hit.transform) return;
-		string tag = hit.collider.tag;
 		tutorial.TutorialController dino = tutorial.TutorialController.Instance;
+		string tag = hit.transform ? hit.collider.tag : string.Empty;
+		bool onAnimal = tag == "Enemy" || tag == "Head" || tag == "Body";
+		// Mission 2: the dinosaur found through the binoculars, then, once they are put down, the
+		// distance meter lesson of the dinosaur tutorial.
+		if (UserPrefs.currentMissionNo == 2 && dino)
+		{
+			if (dino.currentState == tutorial.Tuto_State.TURN_USE_BINOCULARS && dino.isBinoOpened && onAnimal)
+			{
+				dino.SetState(tutorial.Tuto_State.LOOK_DINOSAUR);
+			}
+			else if (dino.currentState == tutorial.Tuto_State.LOOK_DINOSAUR && !dino.isBinoOpened)
+			{
+				dino.SetState(tutorial.Tuto_State.LOCATE);
+				dino.SetState(tutorial.Tuto_State.DISTANCE_TUTORIAL);
+			}
+		}
+		if (!hit.transform) return;
 		bool shotAsked = UserPrefs.currentMissionNo != 1 || !dino || dino.currentState >= tutorial.Tuto_State.TAKE_SHOT;
 		if (!aimedTarget && tag == "ShootingTarget")
 		{
 			aimedTarget = true;
 			gun.SendMessage("AimSuccessful");
 		}
-		else if (!aimedEnemy && shotAsked && (tag == "Enemy" || tag == "Head" || tag == "Body"))
+		else if (!aimedEnemy && shotAsked && onAnimal)
 		{
 			aimedEnemy = true;
 			gun.SendMessage("AimEnemySuccessful");

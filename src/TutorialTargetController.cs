@@ -34,9 +34,9 @@ public class TutorialTargetController : MonoBehaviour {
 		{
 			collider.enabled = true;
 		}
-		// This reference is used without a null check, unlike in gotHit. The enemy starts running
+		// The next target in the chain, if any, comes up with this one. The enemy starts running
 		// 2 s later.
-		tutorialTargetController.gameObject.SetActive(true);
+		if( null != tutorialTargetController) tutorialTargetController.gameObject.SetActive(true);
 		Invoke("runEnemy",2f);
 	}
 	
