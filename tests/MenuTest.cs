@@ -33,6 +33,9 @@ public abstract class MenuTest : GameTest
 		EnvironmentsMenuManager.isAnimate = false;
 		MissionsMenuManager.refillEnergy = false;
 		UnityAdsHelper.isRewardedAd = false;
+		// A level's bombs and hostages mark its mission in the mission table for the run.
+		foreach (MissionControler.MissionInfo mission in MissionManager.mission)
+			mission.isBombDiffusionMission = mission.isCivilianRescueLevel = false;
 		return true;
 	}
 
