@@ -23,7 +23,6 @@ public class UISprite : UIWidget
 
 public class UISlicedSprite : UISprite
 {
-	public override Type type { get { return Type.Sliced; } }
 }
 
 public class UILabel : UIWidget
@@ -41,11 +40,10 @@ public class UIPanel : MonoBehaviour
 
 public class UISlider : MonoBehaviour
 {
-	public GameObject eventReceiver;
 	public string functionName = "OnSliderChange";
 	public float rawValue = 1f;
 
-	// Setting a new value (clamped to 0..1) sends functionName(value) to eventReceiver, or to this object if none is set.
+	// Setting a new value (clamped to 0..1) sends functionName(value) to this object.
 	public float sliderValue
 	{
 		get { return rawValue; }
@@ -54,8 +52,7 @@ public class UISlider : MonoBehaviour
 			float v = Mathf.Clamp01(value);
 			if (v == rawValue) return;
 			rawValue = v;
-			GameObject receiver = eventReceiver != null ? eventReceiver : gameObject;
-			if (!string.IsNullOrEmpty(functionName)) receiver.SendMessage(functionName, v, SendMessageOptions.DontRequireReceiver);
+			if (!string.IsNullOrEmpty(functionName)) gameObject.SendMessage(functionName, v, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 }
@@ -82,12 +79,11 @@ public class UIButtonMessage : MonoBehaviour
 
 public class UIImageButton : MonoBehaviour
 {
-	public UISprite target;
 	public string normalSprite, hoverSprite, pressedSprite;
 
 	void OnPress(bool isPressed)
 	{
-		UISprite sprite = target != null ? target : GetComponentInChildren<UISprite>();
+		UISprite sprite = GetComponentInChildren<UISprite>();
 		string name = isPressed ? pressedSprite : normalSprite;
 		if (sprite != null && !string.IsNullOrEmpty(name)) sprite.spriteName = name;
 	}

@@ -8,8 +8,6 @@ public class TouchController : MonoBehaviour
 	bool controllerOn = true;
 	float lookX, lookY, stickX, stickY;
 
-	public bool ControllerEnabled() { return controllerOn; }
-
 	public void EnableController() { controllerOn = true; }
 
 	public void DisableController()

@@ -174,10 +174,6 @@ namespace UnityEngine
 		{
 			foreach (var e in invokes) if (ReferenceEquals(e.mb, mb) && (name == null || e.name == name)) e.dead = true;
 		}
-		internal static bool IsInvoking(MonoBehaviour mb, string name)
-		{
-			return invokes.Any(e => !e.dead && ReferenceEquals(e.mb, mb) && (name == null || e.name == name));
-		}
 		static void RunInvokes()
 		{
 			foreach (var e in invokes.OrderBy(x => x.due).ToArray())
@@ -195,7 +191,7 @@ namespace UnityEngine
 			invokes.RemoveAll(x => x.dead);
 		}
 
-		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string method)
+		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
 		{
 			if (routine == null) { Debug.LogError("Coroutine routine is null"); return null; }
 			if (mb.go == null || !mb.go.activeInHierarchy)
@@ -203,7 +199,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
 				return null;
 			}
-			var c = new Coroutine { owner = mb, root = routine, method = method, lastFrame = frame };
+			var c = new Coroutine { owner = mb, root = routine, lastFrame = frame };
 			c.stack.Push(routine);
 			coroutines.Add(c);
 			Step(c);
@@ -263,7 +259,6 @@ namespace UnityEngine
 				if (go.tr.par == null && !go.keep && !go.destroyed) DestroyNow(go);
 			destroys.RemoveAll(p => !Object.Alive(p.o));
 			Application.SetLoaded(name);
-			Time.levelT = Time.t;
 			try { LevelLoaded?.Invoke(name); }
 			catch (Exception e) { Debug.LogException(e, LogType.Error); }
 		}
@@ -271,46 +266,33 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		internal static double t, ft, rt, levelT;
+		internal static double t, ft, rt;
 		internal static float dt, udt;
 		internal static bool inFixed;
 		static float scale = 1;
 		public static float time { get { return (float)(inFixed ? ft : t); } }
-		public static float fixedTime { get { return (float)ft; } }
-		public static float unscaledTime { get { return (float)rt; } }
 		public static float realtimeSinceStartup { get { return (float)rt; } }
-		public static float timeSinceLevelLoad { get { return (float)(t - levelT); } }
 		public static float deltaTime { get { return inFixed ? fixedDeltaTime : dt; } }
 		public static float unscaledDeltaTime { get { return udt; } }
-		public static float smoothDeltaTime { get { return dt; } }
 		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static float maximumDeltaTime { get; set; } = 0.3333333f;
 		public static float timeScale { get { return scale; } set { scale = Math.Max(0f, value); } }
-		public static int frameCount { get { return Host.frame; } }
 		internal static void Advance(float seconds)
 		{
 			udt = seconds; dt = seconds * scale;
 			t += dt; rt += seconds;
 		}
-		internal static void Reset() { t = ft = rt = levelT = 0; dt = udt = 0; scale = 1; fixedDeltaTime = 0.02f; inFixed = false; }
+		internal static void Reset() { t = ft = rt = 0; dt = udt = 0; scale = 1; fixedDeltaTime = 0.02f; inFixed = false; }
 	}
 
 	public class YieldInstruction { }
 	public sealed class WaitForSeconds : YieldInstruction { internal readonly float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 	public class AsyncOperation : YieldInstruction
 	{
-		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
-		public int priority { get; set; }
-		public bool allowSceneActivation { get; set; } = true;
 	}
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator root;
-		internal string method;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal double until;
 		internal bool done;
@@ -358,7 +340,7 @@ namespace UnityEngine
 			var m = Find(mb.GetType(), name, hasArg ? 1 : 0, arg?.GetType());
 			if (m == null) return false;
 			var r = Invoke(m, mb, m.GetParameters().Length == 1 ? new[] { arg } : null);
-			if (r is IEnumerator e && Object.Alive(mb) && mb.go.activeInHierarchy) Host.StartCoroutine(mb, e, name);
+			if (r is IEnumerator e && Object.Alive(mb) && mb.go.activeInHierarchy) Host.StartCoroutine(mb, e);
 			return true;
 		}
 
@@ -411,7 +393,7 @@ namespace UnityEngine
 
 		static GameObject CopyTree(GameObject s, Dictionary<object, object> map)
 		{
-			var c = new GameObject(s.objName) { layer = s.layer, isStatic = s.isStatic };
+			var c = new GameObject(s.objName) { layer = s.layer };
 			c.tag = s.tag; c.self = s.self;
 			map[s] = c; map[s.tr] = c.tr;
 			c.tr.lp = s.tr.lp; c.tr.lr = s.tr.lr; c.tr.ls = s.tr.ls;

@@ -15,12 +15,8 @@ namespace UnityEngine
 
 	public struct Bounds
 	{
-		public Vector3 center, extents;
-		public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size * 0.5f; }
-		public Vector3 size { get { return extents * 2; } set { extents = value * 0.5f; } }
-		public Vector3 min { get { return center - extents; } }
-		public Vector3 max { get { return center + extents; } }
-		public bool Contains(Vector3 p) { var d = p - center; return Math.Abs(d.x) <= extents.x && Math.Abs(d.y) <= extents.y && Math.Abs(d.z) <= extents.z; }
+		public Vector3 center;
+		public Bounds(Vector3 center, Vector3 size) { this.center = center; }
 	}
 
 	public abstract class Collider : Component
@@ -35,14 +31,6 @@ namespace UnityEngine
 		internal abstract Vector3 WorldCenter { get; }
 		internal abstract float Reach { get; }
 		public Bounds bounds { get { float r = Reach; return new Bounds(WorldCenter, Vector3.one * (2 * r)); } }
-		public Vector3 ClosestPointOnBounds(Vector3 p) { var b = bounds; return Vector3.Max(b.min, Vector3.Min(b.max, p)); }
-		public bool Raycast(Ray ray, out RaycastHit hit, float maxDistance)
-		{
-			hit = new RaycastHit();
-			if (!Cast(ray.origin, ray.direction, maxDistance, out float t)) return false;
-			hit = Physics.MakeHit(this, ray.origin, ray.direction, t);
-			return true;
-		}
 		internal bool Cast(Vector3 o, Vector3 d, float max, out float t)
 		{
 			t = 0;
@@ -56,13 +44,6 @@ namespace UnityEngine
 				if (t > max) return false;
 			}
 			return false;
-		}
-		internal Vector3 Normal(Vector3 p)
-		{
-			const float h = 1e-3f;
-			return new Vector3(Distance(p + Vector3.right * h) - Distance(p - Vector3.right * h),
-				Distance(p + Vector3.up * h) - Distance(p - Vector3.up * h),
-				Distance(p + Vector3.forward * h) - Distance(p - Vector3.forward * h)).normalized;
 		}
 		internal static float MaxAbs(Vector3 v) { return Math.Max(Math.Abs(v.x), Math.Max(Math.Abs(v.y), Math.Abs(v.z))); }
 	}
@@ -114,17 +95,13 @@ namespace UnityEngine
 		internal override float Distance(Vector3 p) { Segment(out var a, out var b, out var r); return Physics.SegDist(p, a, b) - r; }
 	}
 
-	public class MeshCollider : BoxCollider { public bool convex { get; set; } }
-
 	public struct RaycastHit
 	{
 		internal Collider col;
 		public Vector3 point { get; set; }
-		public Vector3 normal { get; set; }
 		public float distance { get; set; }
 		public Collider collider { get { return col; } }
 		public Transform transform { get { return Object.Alive(col) ? col.transform : null; } }
-		public Rigidbody rigidbody { get { return Object.Alive(col) ? col.attachedRigidbody : null; } }
 	}
 
 	public class Rigidbody : Component
@@ -134,15 +111,11 @@ namespace UnityEngine
 		public Vector3 angularVelocity { get; set; }
 		public float mass { get; set; } = 1f;
 		public float drag { get; set; }
-		public float angularDrag { get; set; } = 0.05f;
 		public bool useGravity { get; set; } = true;
 		public bool isKinematic { get; set; }
 		public bool freezeRotation { get; set; }
 		public RigidbodyConstraints constraints { get; set; }
-		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z), ForceMode.Force); }
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
 			float m = mass > 0 ? mass : 1;
@@ -154,7 +127,6 @@ namespace UnityEngine
 				default: velocity += force; break;
 			}
 		}
-		public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force) { AddForce(transform.TransformDirection(force), mode); }
 		public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode = ForceMode.Force) { AddForce(force, mode); }
 		public void AddExplosionForce(float force, Vector3 position, float radius, float upwardsModifier = 0f, ForceMode mode = ForceMode.Force)
 		{
@@ -164,8 +136,6 @@ namespace UnityEngine
 			float k = radius > 0 ? 1 - dist / radius : 1;
 			AddForce(d.normalized * force * k, mode);
 		}
-		public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) { angularVelocity += torque / (mass > 0 ? mass : 1); }
-		public void MovePosition(Vector3 p) { transform.position = p; }
 		internal void Integrate(float dt)
 		{
 			if (isKinematic) { accel = Vector3.zero; return; }
@@ -186,7 +156,7 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		public const int IgnoreRaycastLayer = 4, DefaultRaycastLayers = -5, AllLayers = -1;
+		public const int DefaultRaycastLayers = -5, AllLayers = -1;
 		public static Vector3 gravity { get; set; } = new Vector3(0, -9.81f, 0);
 		public static bool queriesHitTriggers { get; set; } = true;
 		static HashSet<(Collider, Collider)> overlaps = new HashSet<(Collider, Collider)>();
@@ -204,7 +174,7 @@ namespace UnityEngine
 		internal static RaycastHit MakeHit(Collider c, Vector3 o, Vector3 d, float t)
 		{
 			var p = o + d * t;
-			return new RaycastHit { col = c, point = p, distance = t, normal = c.Normal(p) };
+			return new RaycastHit { col = c, point = p, distance = t };
 		}
 
 		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
@@ -216,43 +186,23 @@ namespace UnityEngine
 				if (c.Cast(origin, d, maxDistance, out float t)) hits.Add(MakeHit(c, origin, d, t));
 			return hits.OrderBy(h => h.distance).ToArray();
 		}
-		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-		{
-			return RaycastAll(ray.origin, ray.direction, maxDistance, layerMask);
-		}
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
 		{
 			var all = RaycastAll(origin, direction, maxDistance, layerMask);
 			hitInfo = all.Length > 0 ? all[0] : new RaycastHit();
 			return all.Length > 0;
 		}
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-		{
-			return Raycast(origin, direction, out _, maxDistance, layerMask);
-		}
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
 		{
 			return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask);
-		}
-		public static bool Raycast(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-		{
-			return Raycast(ray.origin, ray.direction, out _, maxDistance, layerMask);
 		}
 		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask = DefaultRaycastLayers)
 		{
 			return Raycast(start, end - start, out hitInfo, (end - start).magnitude, layerMask);
 		}
-		public static bool Linecast(Vector3 start, Vector3 end, int layerMask = DefaultRaycastLayers)
-		{
-			return Linecast(start, end, out _, layerMask);
-		}
 		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers)
 		{
 			return All(layerMask).Where(c => c.Distance(position) <= radius).ToArray();
-		}
-		public static bool CheckSphere(Vector3 position, float radius, int layerMask = DefaultRaycastLayers)
-		{
-			return All(layerMask).Any(c => c.Distance(position) <= radius);
 		}
 
 		internal static float SegDist(Vector3 p, Vector3 a, Vector3 b)

@@ -3,14 +3,12 @@ using System;
 
 namespace UnityEngine.SocialPlatforms
 {
-	public interface IUserProfile { string userName { get; } string id { get; } }
+	public interface IUserProfile { }
 	public interface ILocalUser : IUserProfile
 	{
 		bool authenticated { get; }
-		bool underage { get; }
 		void Authenticate(Action<bool> callback);
 	}
-	public interface IAchievement { string id { get; set; } double percentCompleted { get; set; } void ReportProgress(Action<bool> callback); }
 	public interface ISocialPlatform
 	{
 		ILocalUser localUser { get; }
@@ -22,10 +20,7 @@ namespace UnityEngine.SocialPlatforms
 
 	internal sealed class LocalUser : ILocalUser
 	{
-		public string userName { get { return ""; } }
-		public string id { get { return "0"; } }
 		public bool authenticated { get { return false; } }
-		public bool underage { get { return false; } }
 		public void Authenticate(Action<bool> callback) { Debug.Log("Social: sign-in is not available"); callback?.Invoke(false); }
 	}
 
@@ -60,21 +55,14 @@ namespace UnityEngine.Advertisements
 	public class ShowOptions
 	{
 		public Action<ShowResult> resultCallback { get; set; }
-		public string gamerSid { get; set; }
 	}
 	public static class Advertisement
 	{
 		public static bool isInitialized { get; private set; }
 		public static bool isSupported { get { return true; } }
-		public static bool isShowing { get { return false; } }
-		public static bool testMode { get; set; }
 		public static int shows { get; private set; }
-		public static void Initialize(string gameId) { Initialize(gameId, false); }
-		public static void Initialize(string gameId, bool testMode) { isInitialized = true; Advertisement.testMode = testMode; }
-		public static bool IsReady() { return true; }
+		public static void Initialize(string gameId, bool testMode) { isInitialized = true; }
 		public static bool IsReady(string zoneId) { return true; }
-		public static void Show() { Show(null, null); }
-		public static void Show(string zoneId) { Show(zoneId, null); }
 		public static void Show(string zoneId, ShowOptions options)
 		{
 			shows++;

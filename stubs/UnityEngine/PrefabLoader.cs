@@ -113,7 +113,7 @@ namespace UnityEngine
 		{
 			foreach (var k in go.comps)
 				foreach (RequireComponent r in k.GetType().GetCustomAttributes(typeof(RequireComponent), true))
-					if (r.m_Type0 == t || r.m_Type1 == t) return go.comps.FirstOrDefault(x => x.GetType() == t);
+					if (r.m_Type0 == t) return go.comps.FirstOrDefault(x => x.GetType() == t);
 			return null;
 		}
 
