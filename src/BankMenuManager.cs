@@ -34,7 +34,8 @@ public class BankMenuManager : IMenuManager
 			case ButtonNames.ButtonName.CANCEL:
 				GameManager.GameState previous = gameManager.GetPreviousGameState();
 				bool toPrevious = SingeltonBase<MenuManager>.Instance.isMajorScreen(previous) && previous != GameManager.GameState.BANKSCREEN;
-				gameManager.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, toPrevious ? previous : GameManager.GameState.MAINMENU);
+				if (toPrevious) gameManager.ChangeToPreviousState();
+				else gameManager.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.MAINMENU);
 				break;
 		}
 	}

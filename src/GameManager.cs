@@ -42,6 +42,7 @@ public class GameManager : SingeltonBase<GameManager>
 	GameState previousState;
 	// The states left on the way here, so that returning to the previous state goes back one step.
 	readonly List<GameState> history = new List<GameState>();
+	bool goingBack;
 	AudioSource soundSource;
 	AudioSource musicSource;
 
@@ -108,7 +109,18 @@ public class GameManager : SingeltonBase<GameManager>
 	{
 		// A level result is reported once: a late win or loss does not stack a second result screen.
 		if (isLevelResult(state) && isLevelResult(currentState)) return;
-		bool back = history.Count > 0 && state == previousState;
+		MenuManager menus = SingeltonBase<MenuManager>.Instance;
+		// Closing a dialog, or a BACK button, steps back; a screen's own button that leads to the
+		// previous screen (Store, Missions, Store) is a step forward.
+		bool back = history.Count > 0 && state == previousState && (goingBack || !menus.isMajorScreen(currentState));
+		if (back && !menus.isMajorScreen(currentState) && currentState != GameState.THANKYOU && menus.isShown(state))
+		{
+			// Back from a dialog to the screen under it: the dialog closes and that screen stays
+			// (after a purchase's thank-you the screen is built again, showing what was bought).
+			menus.destroyScreen(currentState);
+			SetCurrentGameState(state);
+			return;
+		}
 		previousState = currentState;
 		currentState = state;
 		if (back)
@@ -137,6 +149,16 @@ public class GameManager : SingeltonBase<GameManager>
 		{
 			previousState = history.Count > 0 ? history[history.Count - 1] : state;
 		}
+	}
+
+	/// <summary>
+	/// A BACK button: returns to the previous screen, stepping the history back.
+	/// </summary>
+	public void ChangeToPreviousState()
+	{
+		goingBack = true;
+		ChangeState(SoundState.BUTTONCLICKSOUND, previousState);
+		goingBack = false;
 	}
 
 	public void ChangeState(SoundState sound, GameState state)
@@ -284,11 +306,15 @@ public class GameManager : SingeltonBase<GameManager>
 					restored = true;
 				}
 			}
-			Debug.Log(restored ? "Purchases restored." : "No purchases to restore.");
 			if (restored)
 			{
 				UserPrefs.Save();
 				ChangeState(SoundState.BUTTONCLICKSOUND, GameState.THANKYOU);
+			}
+			else
+			{
+				// The store's inventory holds nothing to give back: its notice says so.
+				ChangeState(SoundState.BUTTONCLICKSOUND, GameState.QUERY_INVENTRY);
 			}
 		});
 	}

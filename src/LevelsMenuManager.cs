@@ -68,10 +68,14 @@ public class LevelsMenuManager : IMenuManager {
 			case ButtonNames.ButtonName.LEVEL:
 				
 				//select the current mission
+				int previousMissionNo = UserPrefs.currentMissionNo;
 				UserPrefs.currentMissionNo = int.Parse(btn.transform.name);
 				//update in prefs
 				UserPrefs.lastMissionSelected[UserPrefs.currentEnvironmentNo] = UserPrefs.currentMissionNo;
 				UserPrefs.Save();
+				// The paged list turns to the picked mission, so PLAY starts the mission it shows.
+				SingeltonBase<SliderIndicator>.Instance.Set(previousMissionNo, UserPrefs.currentMissionNo);
+				GetComponentInChildren<MissionsMenuManager>().MissionScreenPanel.GetComponent<UIDraggablePanel>().MoveRelative(new Vector3((previousMissionNo - UserPrefs.currentMissionNo) * 1260, 0, 0));
 				SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND);
 				
 				break;

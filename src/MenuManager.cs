@@ -60,6 +60,16 @@ public class MenuManager : SingeltonBase<MenuManager>
 		SingeltonBase<SubMenuManager>.Instance.DestoryPreviousMenu(state);
 	}
 
+	/// <summary>
+	/// The screen of this state is still registered and on display.
+	/// </summary>
+	public bool isShown(State state)
+	{
+		int index = System.Array.IndexOf(screenStates, state);
+		int screen = index >= 0 ? keys.IndexOf(screenKeys[index]) : -1;
+		return screen >= 0 && screens[screen];
+	}
+
 	void remove(Key key, bool destroy)
 	{
 		for (int i = keys.Count - 1; i >= 0; i--)

@@ -211,7 +211,7 @@ public class StoreMenuManager : IMenuManager {
 
     public void BackActionListner()
     {
-        SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, SingeltonBase<GameManager>.Instance.GetPreviousGameState());
+        SingeltonBase<GameManager>.Instance.ChangeToPreviousState();
     }
 
     public void updateStatus()

@@ -5,6 +5,8 @@ public class SwitchScene : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.MAINMENU,GameManager.GameState.MAINMENU);
+        // A new player (nothing seeded or saved yet) is briefed over the first main menu.
+        if(UserPrefs.unlockedWeaponsCount == 0) Instantiate(Resources.Load("Menus_/IntroScreen"));
        
         // Advance once per completed mission and clear the flag, so coming back to the menu again
         // does not advance twice.

@@ -138,6 +138,7 @@ public class UnlockMissionMenuManager : IMenuManager
 			// second entry and takes the cash again.
 			UserPrefs.unlockedLevels[UserPrefs.currentEnvironmentNo,UserPrefs.unlockedLevelsCount[UserPrefs.currentEnvironmentNo]] = UserPrefs.currentMissionNo;
 			UserPrefs.unlockedLevelsCount[UserPrefs.currentEnvironmentNo]++;
+			UserPrefs.Save();
 			
 			return true;
 		}

@@ -93,10 +93,26 @@ public class UIImageButton : MonoBehaviour
 public class UILocalize : MonoBehaviour
 {
 	public string key;
+	static System.Collections.Generic.Dictionary<string, string> entries;
 
+	/// The label shows the key's text from the localization data file (Resources/Localization.txt,
+	/// "key = value" lines), or the key itself where the file has no entry.
 	public void Localize()
 	{
 		UILabel label = GetComponent<UILabel>();
-		if (label != null && !string.IsNullOrEmpty(key)) label.text = key;
+		if (label == null || string.IsNullOrEmpty(key)) return;
+		if (entries == null)
+		{
+			entries = new System.Collections.Generic.Dictionary<string, string>();
+			string file = System.IO.Path.Combine(System.AppContext.BaseDirectory, "Resources", "Localization.txt");
+			if (System.IO.File.Exists(file))
+				foreach (string line in System.IO.File.ReadAllLines(file))
+				{
+					int equals = line.IndexOf('=');
+					if (equals > 0) entries[line.Substring(0, equals).Trim()] = line.Substring(equals + 1).Trim();
+				}
+		}
+		string text;
+		label.text = entries.TryGetValue(key, out text) ? text : key;
 	}
 }
