@@ -29,6 +29,8 @@ public abstract class MenuTest : GameTest
 		exceptions.Clear();
 		GameAnalytics.DesignEvents.Clear();
 		InAppBilling.Purchase("tests.consume-leftover-success", null);
+		// A new player's store account owns nothing.
+		((List<string>)typeof(InAppBilling).GetField("owned", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
 		UserPrefs.isMissionCompleted = UserPrefs.animateMissionScreen = UserPrefs.transitionFromBuyGun = false;
 		EnvironmentsMenuManager.isAnimate = false;
 		MissionsMenuManager.refillEnergy = false;

@@ -39,9 +39,9 @@ public class MenuTests : MenuTest
 	}
 
 	[Fact]
-	public void J2_IntroBriefing_NextNextDone_ThenSkip_BackToPreviousState()
+	public void J2_IntroBriefing_ForANewPlayer_NextNextDone_ThenSkip_BackToPreviousState()
 	{
-		Object.Instantiate(Resources.Load("Menus_/IntroScreen"));
+		Assert.Equal(1, Shown("IntroScreen"));
 		Do("wait 4");
 		string first = Label("introTextLabel");
 		Assert.Contains("Welcome", first);
@@ -52,8 +52,11 @@ public class MenuTests : MenuTest
 		Do("tap nextBtn");
 		Assert.Equal(0, Shown("IntroScreen"));
 		Assert.Equal(State.MAINMENU, State);
+		Assert.Equal(1, Shown("MainMenu"));
+		Restart();
+		Assert.Equal(0, Shown("IntroScreen"));
 
-		Object.Instantiate(Resources.Load("Menus_/IntroScreen"));
+		NewDevice();
 		Do("wait 1.2", "tap skipBtn");
 		Assert.Equal(0, Shown("IntroScreen"));
 		Assert.Equal(State.MAINMENU, State);
@@ -101,8 +104,13 @@ public class MenuTests : MenuTest
 		Assert.Equal(State.UNLOCKMISSION, State);
 		Assert.Equal(1, Shown("UnlockMission"));
 		Assert.Equal(2, UserPrefs.lastMissionSelected[0]);
+		// An unlocked mission picked under the prompt closes it and fills the panel of the same menu.
+		Do("tap skipBtn", "wait 1", "tap 1", "wait 1");
+		Assert.Equal(State.MAINMENU, State);
+		OnlyShown("MainMenu");
+		Assert.Equal(0f, GameObject.Find(Main + "/beginScreen").transform.localPosition.x, 2);
 
-		Do("tap unlockCancelBtn", "wait 0.3");
+		Do("tap 2", "tap unlockCancelBtn", "wait 0.3");
 		Assert.Equal(State.MAINMENU, State);
 		Assert.Equal(0, Shown("UnlockMission"));
 		Transform panel = GameObject.Find(Main + "/levelPanel/11").transform;
@@ -240,6 +248,8 @@ public class MenuTests : MenuTest
 		Assert.Equal("BUY", Get<UILabel>(Card + "4/rec/item/buyGun4/buyLabel").text);
 		Assert.Equal("1500", Label("gunPrice4"));
 		Assert.Equal("2", Label("healthKitCount"));
+		Assert.Equal("Pistol", Label("gunName"));
+		Assert.Equal("30", Label("gunDamage"));
 		Assert.False(Active(Missions + "/Missions/prevMissionBtn"));
 
 		Do("tap nextMissionBtn");
@@ -248,8 +258,14 @@ public class MenuTests : MenuTest
 		Do("tap prevMissionBtn");
 		Assert.Equal(1, UserPrefs.currentMissionNo);
 
+		Transform page = GameObject.Find(Missions + "/Missions/MissionsPanel/MissionsGrid").transform;
+		float x = page.localPosition.x;
 		Do("tap " + Missions + "/LevelsGrid/5");
 		Assert.Equal(5, UserPrefs.lastMissionSelected[0]);
+		// The list turns to the picked mission, so PLAY starts the mission on show.
+		Assert.Equal(x - 4 * 1260, page.localPosition.x, 1);
+		Assert.Equal("scroll-point-press", Get<UISprite>("dot5").spriteName);
+		Assert.Equal("scroll-point-up", Get<UISprite>("dot1").spriteName);
 
 		Do("tap homeBtn");
 		Assert.Equal(State.MAINMENU, State);
@@ -304,6 +320,9 @@ public class MenuTests : MenuTest
 		Assert.Equal(1, Shown("MainMenu"));
 		Assert.False(Get<UISprite>(Main + "/levelPanel/2/lock").enabled);
 		Assert.Equal("100", Label("cashLabel"));
+		Restart();
+		Assert.True(MissionScreenStatus.LevelIsUnlocked(2, 0));
+		Assert.Equal(100, UserPrefs.totalCash);
 		Assert.Empty(Exceptions);
 	}
 

@@ -43,6 +43,10 @@ public class StoreTests : MenuTest
 		Assert.Equal(State.BANKSCREEN, State);
 		Do("tap bankBackBtn", "tap storeMissionsBtn");
 		Assert.Equal(State.MISSIONSSCREEN, State);
+		// BACK returns to the screen the player came from, after a loop too.
+		Do("tap missionsStoreBtn", "tap storeBackBtn");
+		Assert.Equal(State.MISSIONSSCREEN, State);
+		OnlyShown("MissionsScreen");
 		Do("tap missionsStoreBtn", "tap storeHomeBtn");
 		Assert.Equal(State.MAINMENU, State);
 		Assert.Equal(0, Shown("Store"));
@@ -176,16 +180,14 @@ public class StoreTests : MenuTest
 	}
 
 	[Fact]
-	public void J20_QueryInventoryDialog_OkReturnsToPreviousScreen()
+	public void J20_RestoreWithNothingOwned_QueryInventoryDialog_OkReturnsToPreviousScreen()
 	{
-		Do("tap StoreBtn");
-		GameManager.Instance.ChangeState(State.QUERY_INVENTRY);
-		Host.Run(0.2f);
-		Assert.Equal(1, Shown("InventoryScreen"));
+		Do("tap MissionsBtn", "tap restoreBtn");
+		Assert.Equal(State.QUERY_INVENTRY, State);
+		Assert.Equal("No purchases to restore.", Label("inventoryLabel"));
 		Do("tap inventoryOkBtn");
-		Assert.Equal(State.STORE, State);
-		Assert.Equal(0, Shown("InventoryScreen"));
-		Assert.Equal(1, Shown("Store"));
+		Assert.Equal(State.ENVIRONEMNTS, State);
+		OnlyShown("Environments");
 		Assert.Empty(Exceptions);
 	}
 
