@@ -301,7 +301,6 @@ public class GameManager : SingeltonBase<GameManager>
 		reportAchievement("achievement_facebook_fan", UserPrefs.isFbFan);
 		reportAchievement("achievement_twitter_announcer", UserPrefs.isTwitterAnnouncer);
 		reportAchievement("achievement_rate_us", UserPrefs.isRatesUS);
-		reportAchievement("achievement_first_hunt", UserPrefs.totalLevelsPlayed > 0);
 		Social.ReportScore(UserPrefs.totalXp, "leaderboard_total_xp", ok => Debug.Log("Leaderboard score " + (ok ? "reported" : "not reported")));
 	}
 

@@ -40,7 +40,7 @@ namespace UnityEngine
 
 	public static class Social
 	{
-		public static ISocialPlatform Active { get; set; } = new LocalPlatform();
+		public static ISocialPlatform Active { get; } = new LocalPlatform();
 		public static ILocalUser localUser { get { return Active.localUser; } }
 		public static void ReportProgress(string achievementID, double progress, Action<bool> callback) { Active.ReportProgress(achievementID, progress, callback); }
 		public static void ReportScore(long score, string board, Action<bool> callback) { Active.ReportScore(score, board, callback); }
@@ -60,12 +60,10 @@ namespace UnityEngine.Advertisements
 	{
 		public static bool isInitialized { get; private set; }
 		public static bool isSupported { get { return true; } }
-		public static int shows { get; private set; }
 		public static void Initialize(string gameId, bool testMode) { isInitialized = true; }
 		public static bool IsReady(string zoneId) { return true; }
 		public static void Show(string zoneId, ShowOptions options)
 		{
-			shows++;
 			Debug.Log("Advertisement: showing ad" + (zoneId != null ? " (" + zoneId + ")" : "") + ", finished");
 			// The ad plays over the game: its result arrives on the next frame, after the caller's own lines.
 			var playback = new GameObject("Advertisement");
