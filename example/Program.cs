@@ -52,6 +52,8 @@ public static class Program
 			case "press": Send(arg, "OnPress", true); break;
 			case "release": Send(arg, "OnPress", false); break;
 			case "look": Look(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture)); break;
+			case "stick": Stick(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture)); break;
+			case "swipe": Swipe(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture)); break;
 			default: Console.WriteLine("unknown: " + words[0]); break;
 		}
 		return true;
@@ -73,6 +75,34 @@ public static class Program
 		DemoFppCharaCS chara = player != null ? player.GetComponent<DemoFppCharaCS>() : null;
 		if (chara != null) { chara.aimHorz = yaw; chara.aimVert = pitch; }
 		else if (player != null) player.transform.eulerAngles = new Vector3(0, yaw, 0);
+		Host.Run(0.1f);
+	}
+
+	/// The touch controller of the mission's player, as the game's scripts reach it; null in the menus.
+	static TouchController Touch()
+	{
+		GameObject game = GameObject.Find("3rdPerson");
+		if (game == null) Console.WriteLine("no active object 3rdPerson");
+		return game != null ? game.GetComponent<DemoFppGameCS>().getTouchController() : null;
+	}
+
+	/// A finger holds the move stick at x (right) y (forward), each -1..1, until it is set back to 0 0
+	/// (the player walks while time passes); while it is down the screen is pressed, as a touch holds
+	/// the mouse button.
+	static void Stick(float x, float y)
+	{
+		TouchController touch = Touch();
+		if (touch == null) return;
+		touch.SetStick(x, y);
+		Input.mouseHeld[0] = x != 0f || y != 0f;
+	}
+
+	/// A finger swipes the look zone by dx (right) dy (up), in cm; the player turns by the aim speed.
+	static void Swipe(float dx, float dy)
+	{
+		TouchController touch = Touch();
+		if (touch == null) return;
+		touch.Drag(dx, dy);
 		Host.Run(0.1f);
 	}
 

@@ -42,16 +42,12 @@ public abstract class MissionTest : MenuTest
 		return placed;
 	}
 
-	protected static TouchController Touch { get { return GameObject.Find("3rdPerson").GetComponent<DemoFppGameCS>().getTouchController(); } }
-
 	protected static Transform Player { get { return GameObject.FindGameObjectWithTag("ActivePlayer").transform; } }
 
 	/// The player holds the move stick (x right, y forward) for the given seconds, then lets go.
 	protected static void Walk(float x, float y, float seconds)
 	{
-		Touch.SetStick(x, y);
-		Host.Run(seconds);
-		Touch.SetStick(0f, 0f);
+		Do("stick " + x + " " + y, "wait " + seconds, "stick 0 0");
 	}
 
 	/// The yaw that faces a point from the player.

@@ -163,8 +163,7 @@ public class ObjectiveTests : MissionTest
 		Do("wait 1.5");
 		Assert.Equal("The raptors broke out of this camp", GameObject.Find("TutorialDialog(Clone)/tutorialText").GetComponent<UILabel>().text);
 		float yaw = Get<DemoFppCharaCS>("3rdPerson/Player").aimHorz;
-		Touch.Drag(3f, 0f);
-		Do("wait 0.2");
+		Do("swipe 3 0", "wait 0.2");
 		Assert.Equal(yaw, Get<DemoFppCharaCS>("3rdPerson/Player").aimHorz, 2);
 
 		Do("wait 6");
@@ -174,8 +173,7 @@ public class ObjectiveTests : MissionTest
 		Assert.Equal(0, Shown("TutorialDialog"));
 		Assert.True(Get<DemoFppGameCS>("3rdPerson").enabled);
 		Assert.True(Active("ObjectiveStory/bomb/blast"));
-		Touch.Drag(3f, 0f);
-		Do("wait 0.2");
+		Do("swipe 3 0", "wait 0.2");
 		Assert.NotEqual(yaw, Get<DemoFppCharaCS>("3rdPerson/Player").aimHorz);
 		Do("wait 4");
 		Assert.False(Active("ObjectiveStory/story"));
@@ -236,12 +234,10 @@ public class ObjectiveTests : MissionTest
 		DemoFppCharaCS chara = Get<DemoFppCharaCS>("3rdPerson/Player");
 		float yaw = chara.aimHorz;
 		Do("press fireBtn");
-		Touch.Drag(2f, 0f);
-		Do("wait 0.1");
+		Do("swipe 2 0", "wait 0.1");
 		Assert.Equal(yaw, chara.aimHorz, 2);
 		Do("release fireBtn");
-		Touch.Drag(2f, 0f);
-		Do("wait 0.1");
+		Do("swipe 2 0", "wait 0.1");
 		Assert.NotEqual(yaw, chara.aimHorz);
 
 		Do("wait 1.8");

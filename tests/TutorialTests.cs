@@ -16,8 +16,7 @@ public class TutorialTests : MissionTest
 	static void DragTo(float yaw)
 	{
 		float turn = Mathf.DeltaAngle(Chara.aimHorz, yaw);
-		Touch.Drag(turn / (Chara.horzAimSpeed * (UserPrefs.aimSensitivity + 5) / 10f), 0f);
-		Do("wait 0.1");
+		Do("swipe " + turn / (Chara.horzAimSpeed * (UserPrefs.aimSensitivity + 5) / 10f) + " 0");
 	}
 
 	[Fact]
@@ -32,7 +31,9 @@ public class TutorialTests : MissionTest
 		Do("wait 1.8");
 		Assert.Equal(Step.SWIPE_TO_MOVE, Tutor.currentState);
 		Assert.Equal("Drag in any direction to walk", Label("InstructionLabel"));
-		Walk(0, 1, 2.5f);
+		Walk(0, 0.5f, 2.5f);
+		Assert.Equal(Step.MOVE_SUCCESFUL, Tutor.currentState);
+		Walk(0, 1, 1f);
 		Do("wait 0.5");
 		Assert.Equal(Step.SWIPE_TO_ROTATE, Tutor.currentState);
 		Assert.Equal("Swipe to look around to find dino", Label("InstructionLabel"));
