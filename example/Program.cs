@@ -106,19 +106,24 @@ public static class Program
 		Host.Run(0.1f);
 	}
 
-	/// The active screens, each with its labels and buttons.
+	/// The active screens, each with its labels and buttons. A button whose name another active
+	/// object also carries is named by its path from the root (Root(Clone)/Panel/Grid/2/Use), which tap takes.
 	public static string Show()
 	{
 		var text = new System.Text.StringBuilder();
-		foreach (Transform root in UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null))
+		Transform[] active = UnityEngine.Object.FindObjectsOfType<Transform>();
+		var shared = new System.Collections.Generic.HashSet<string>(active.GroupBy(t => t.name).Where(g => g.Count() > 1).Select(g => g.Key));
+		foreach (Transform root in active.Where(t => t.parent == null))
 		{
 			var labels = root.GetComponentsInChildren<UILabel>().Where(l => !string.IsNullOrEmpty(l.text)).ToList();
 			var buttons = root.GetComponentsInChildren<Collider>().Where(c => c.GetComponents<MonoBehaviour>().Any(b => b.GetType().GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic) != null || b.GetType().GetMethod("OnPress", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic) != null)).ToList();
 			if (labels.Count == 0 && buttons.Count == 0) continue;
 			text.AppendLine("[" + root.name.Replace("(Clone)", "") + "] state " + GameManager.Instance.GetCurrentGameState());
 			foreach (UILabel label in labels) text.AppendLine("  " + label.name + ": " + label.text);
-			text.AppendLine("  buttons: " + string.Join(", ", buttons.Select(b => b.name)));
+			text.AppendLine("  buttons: " + string.Join(", ", buttons.Select(b => shared.Contains(b.name) ? PathOf(b.transform) : b.name)));
 		}
 		return text.ToString();
 	}
+
+	static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
 }

@@ -124,6 +124,8 @@ public class MenuTests : MenuTest
 		Assert.Equal(State.WEAPONSCREEN, State);
 		Assert.Equal(1, Shown("WeaponScreen"));
 		Assert.Equal(6, GameObject.Find("GunShopScreen(Clone)/Panel/Grid").transform.childCount);
+		// The rows' buttons are all named Use, so show names them by path; the second row, the pistol's, is tapped by it.
+		Assert.Contains("buttons: GunShopScreen(Clone)/Panel/Grid/2/Use, GunShopScreen(Clone)/Panel/Grid/1/Use, ", Program.Show());
 		Do("tap GunShopScreen(Clone)/Panel/Grid/1/Use");
 		Assert.Equal(State.MAINMENU, State);
 		Assert.Equal(0, Shown("WeaponScreen"));
