@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (prefabs): parses the text prefab format of DESIGN.md into inactive templates outside the scene.
+// Stand-in for the Unity engine (prefabs): parses the text prefab format (README.md, "Views") into inactive templates outside the scene.
 using System;
 using System.Collections;
 using System.Collections.Generic;
