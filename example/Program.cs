@@ -52,6 +52,8 @@ public static class Program
 			case "press": Send(arg, "OnPress", true); break;
 			case "release": Send(arg, "OnPress", false); break;
 			case "look": Look(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture)); break;
+			case "stick": Stick(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture)); break;
+			case "swipe": Swipe(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture)); break;
 			default: Console.WriteLine("unknown: " + words[0]); break;
 		}
 		return true;
@@ -76,19 +78,52 @@ public static class Program
 		Host.Run(0.1f);
 	}
 
-	/// The active screens, each with its labels and buttons.
+	/// The touch controller of the mission's player, as the game's scripts reach it; null in the menus.
+	static TouchController Touch()
+	{
+		GameObject game = GameObject.Find("3rdPerson");
+		if (game == null) Console.WriteLine("no active object 3rdPerson");
+		return game != null ? game.GetComponent<DemoFppGameCS>().getTouchController() : null;
+	}
+
+	/// A finger holds the move stick at x (right) y (forward), each -1..1, until it is set back to 0 0
+	/// (the player walks while time passes); while it is down the screen is pressed, as a touch holds
+	/// the mouse button.
+	static void Stick(float x, float y)
+	{
+		TouchController touch = Touch();
+		if (touch == null) return;
+		touch.SetStick(x, y);
+		Input.mouseHeld[0] = x != 0f || y != 0f;
+	}
+
+	/// A finger swipes the look zone by dx (right) dy (up), in cm; the player turns by the aim speed.
+	static void Swipe(float dx, float dy)
+	{
+		TouchController touch = Touch();
+		if (touch == null) return;
+		touch.Drag(dx, dy);
+		Host.Run(0.1f);
+	}
+
+	/// The active screens, each with its labels and buttons. A button whose name another active
+	/// object also carries is named by its path from the root (Root(Clone)/Panel/Grid/2/Use), which tap takes.
 	public static string Show()
 	{
 		var text = new System.Text.StringBuilder();
-		foreach (Transform root in UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null))
+		Transform[] active = UnityEngine.Object.FindObjectsOfType<Transform>();
+		var shared = new System.Collections.Generic.HashSet<string>(active.GroupBy(t => t.name).Where(g => g.Count() > 1).Select(g => g.Key));
+		foreach (Transform root in active.Where(t => t.parent == null))
 		{
 			var labels = root.GetComponentsInChildren<UILabel>().Where(l => !string.IsNullOrEmpty(l.text)).ToList();
 			var buttons = root.GetComponentsInChildren<Collider>().Where(c => c.GetComponents<MonoBehaviour>().Any(b => b.GetType().GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic) != null || b.GetType().GetMethod("OnPress", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic) != null)).ToList();
 			if (labels.Count == 0 && buttons.Count == 0) continue;
 			text.AppendLine("[" + root.name.Replace("(Clone)", "") + "] state " + GameManager.Instance.GetCurrentGameState());
 			foreach (UILabel label in labels) text.AppendLine("  " + label.name + ": " + label.text);
-			text.AppendLine("  buttons: " + string.Join(", ", buttons.Select(b => b.name)));
+			text.AppendLine("  buttons: " + string.Join(", ", buttons.Select(b => shared.Contains(b.name) ? PathOf(b.transform) : b.name)));
 		}
 		return text.ToString();
 	}
+
+	static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
 }
