@@ -47,7 +47,7 @@ public abstract class MissionTest : MenuTest
 	/// The player holds the move stick (x right, y forward) for the given seconds, then lets go.
 	protected static void Walk(float x, float y, float seconds)
 	{
-		Do("stick " + x + " " + y, "wait " + seconds, "stick 0 0");
+		Do(System.FormattableString.Invariant($"stick {x} {y}"), System.FormattableString.Invariant($"wait {seconds}"), "stick 0 0");
 	}
 
 	/// The yaw that faces a point from the player.

@@ -16,7 +16,7 @@ public class TutorialTests : MissionTest
 	static void DragTo(float yaw)
 	{
 		float turn = Mathf.DeltaAngle(Chara.aimHorz, yaw);
-		Do("swipe " + turn / (Chara.horzAimSpeed * (UserPrefs.aimSensitivity + 5) / 10f) + " 0");
+		Do(System.FormattableString.Invariant($"swipe {turn / (Chara.horzAimSpeed * (UserPrefs.aimSensitivity + 5) / 10f)} 0"));
 	}
 
 	[Fact]
