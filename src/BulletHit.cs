@@ -35,6 +35,10 @@ public class BulletHit : AnimalState {
 				animalController.isDead = true;
 				animalController.Agent.speed = 0f;
 				animalController.Agent.enabled=false;
+				// A dead animal is no longer a target: rays pass through its colliders.
+				foreach(Collider collider in animal.GetComponentsInChildren<Collider>()){
+					collider.enabled = false;
+				}
 				if(UserPrefs.isSoundEnabled){
 					animalController.soundSource.PlayOneShot(animalController.deathSound);
 				}

@@ -135,6 +135,8 @@ public class KidnaperController : MonoBehaviour {
 	}
 	
 	private void pauseFire() {
+		// A pause that comes after death is dropped, so the body neither drags nor stands up.
+		if(isDead) return;
 		// The first three pauses (noOfIterations 0, 1, 2) drag instead of idling, and DRAG
 		// increments the count.
 		if(noOfIterations <= 2) {
