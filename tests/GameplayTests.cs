@@ -308,6 +308,27 @@ public class GameplayTests : MenuTest
 		Assert.Empty(Exceptions);
 	}
 
+	[Fact]
+	public void AutoFire_PassesThroughACorpse_ToTheLivingTargetBehindIt()
+	{
+		Equip(6);
+		UserPrefs.isAutoFire = true;
+		Play(8);
+		// The idle Spinosaurus stands further out on the bearing of the idle Parasaurolophus.
+		AnimalController[] animals = Object.FindObjectsOfType<AnimalController>();
+		AnimalController front = animals.First(a => a.State == AnimalEnums.States.IDLE && a.name == AnimalEnums.Name.Parasaurolophus);
+		AnimalController behind = animals.First(a => a.State == AnimalEnums.States.IDLE && a.name == AnimalEnums.Name.Spinosauras);
+		behind.transform.position = front.transform.position.normalized * 57f;
+		behind.transform.rotation = front.transform.rotation;
+		AimAt(front);
+		WaitUntil(() => behind.isDead, 4);
+		Assert.True(front.isDead);
+		Assert.True(behind.isDead);
+		Assert.Equal("2 / 4", Label("enemiesLabel"));
+		Assert.True(Gun.bulletCount >= 32, Gun.bulletCount + " bullets left");
+		Assert.Empty(Exceptions);
+	}
+
 	/// One shot at the raptor of mission 3 (40 ahead, facing the player) with the weak-point roll
 	/// seeded; returns the health it took.
 	static float ShotAtRaptor(bool head, int seed)
@@ -361,6 +382,22 @@ public class GameplayTests : MenuTest
 		Assert.False(Active("hitBottom") || Active("hitLeft") || Active("hitRight"));
 		Do("wait 0.7");
 		Assert.Equal(68f, Health);
+		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
+	public void Bite_FromBehindOrTheLeft_LightsThatSide()
+	{
+		Play(3);
+		AimAt(Animal("Velociraptor"));
+		Shoot();
+		Do("look 180 0");
+		WaitUntil(() => Health < 100, 6);
+		Assert.True(Active("hitBottom"));
+		Assert.False(Active("hitTop"));
+		Do("look 90 0");
+		WaitUntil(() => Active("hitLeft"), 3);
+		Assert.True(Active("hitLeft"));
 		Assert.Empty(Exceptions);
 	}
 
@@ -534,17 +571,25 @@ public class GameplayTests : MenuTest
 		Assert.Empty(Exceptions);
 	}
 
-	[Fact]
-	public void Kidnapper_FiresHighBursts_DragsAway_DiesToBodyShots()
+	/// A kidnapper set up as a level sets one: a gunman with a kinematic body, its flare and animator.
+	static GameObject Kidnapper(Vector3 at)
 	{
-		Equip(6);
-		Play(3);
-		GameObject man = Gunman(Area, new Vector3(0, 0, 20));
+		GameObject man = Gunman(Area, at);
 		man.AddComponent<Rigidbody>().isKinematic = true;
 		KidnaperController kidnapper = man.AddComponent<KidnaperController>();
 		kidnapper.gunFlare = man.transform.Find("flare").gameObject.AddComponent<UISprite>();
 		kidnapper.animController = man.GetComponent<Animator>();
 		man.SetActive(true);
+		return man;
+	}
+
+	[Fact]
+	public void Kidnapper_FiresHighBursts_DragsAway_DiesToBodyShots()
+	{
+		Equip(6);
+		Play(3);
+		GameObject man = Kidnapper(new Vector3(0, 0, 20));
+		KidnaperController kidnapper = man.GetComponent<KidnaperController>();
 		Do("wait 0.1");
 		Assert.Equal(2, Current.TotalEnemiesToKill);
 		Assert.True(kidnapper.inRange);
@@ -562,6 +607,24 @@ public class GameplayTests : MenuTest
 		Assert.Equal(1, Current.enemyKilled);
 		Assert.True(man.GetComponent<Animator>().GetBool("Death"));
 		Assert.Equal("1 / 2", Label("enemiesLabel"));
+		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
+	public void Kidnapper_KilledMidBurst_StaysDeadWhereItFell()
+	{
+		Equip(6);
+		Play(3);
+		GameObject man = Kidnapper(new Vector3(0, 0, 20));
+		Do("wait 0.1");
+		AimAt(man.GetComponent<Collider>());
+		FireUntil(() => Current.enemyKilled == 1, 2);
+		// The pause its burst scheduled comes after the death.
+		Vector3 fell = man.transform.position;
+		Do("wait 4");
+		Assert.Equal(fell, man.transform.position);
+		Assert.True(man.GetComponent<Animator>().GetBool("Death"));
+		Assert.False(man.GetComponent<Animator>().GetBool("Drag"));
 		Assert.Empty(Exceptions);
 	}
 

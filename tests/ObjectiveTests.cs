@@ -43,6 +43,19 @@ public class ObjectiveTests : MissionTest
 	}
 
 	[Fact]
+	public void Objectives_PlacedWhileTheLoadingScreenHidesTheHud_FindTheInstructionLabel()
+	{
+		UserPrefs.unlockedLevels[0, UserPrefs.unlockedLevelsCount[0]++] = 5;
+		Do("tap MissionsBtn", "tap Env1", "tap 5", "tap missionPlayBtn");
+		Assert.False(Active("HudNew/hud"));
+		Place("ObjectiveCourse");
+		Do("wait 1.5", "tap tapBtn", "tap beginBtn");
+		Walk(0, -1, 1f);
+		Assert.Equal("The bomb is behind you", Label("InstructionLabel"));
+		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
 	public void HoldZone_LeftEarlyFailsAndHidesTheStatus_ReenteringStartsTheHoldAgain()
 	{
 		Play(5, "ObjectiveCourse");
