@@ -72,11 +72,4 @@ public class BuyEquipmentMenuManager : IMenuManager
 				break;
 		}
 	}
-
-	void close()
-	{
-		Destroy(gameObject);
-		GameManager gameManager = SingeltonBase<GameManager>.Instance;
-		gameManager.SetCurrentGameState(gameManager.GetPreviousGameState());
-	}
 }

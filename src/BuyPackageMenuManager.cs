@@ -46,11 +46,4 @@ public class BuyPackageMenuManager : IMenuManager
 				break;
 		}
 	}
-
-	void close()
-	{
-		Destroy(gameObject);
-		GameManager gameManager = SingeltonBase<GameManager>.Instance;
-		gameManager.SetCurrentGameState(gameManager.GetPreviousGameState());
-	}
 }

@@ -56,11 +56,4 @@ public class BuyWeaponMenuManager : IMenuManager
 				break;
 		}
 	}
-
-	void close()
-	{
-		Destroy(gameObject);
-		GameManager gameManager = SingeltonBase<GameManager>.Instance;
-		gameManager.SetCurrentGameState(gameManager.GetPreviousGameState());
-	}
 }

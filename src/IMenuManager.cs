@@ -11,4 +11,14 @@ abstract public class IMenuManager : MonoBehaviour
 	/// <param name="btnName">Button Name.</param>
 	/// <param name="btn">Button.</param>
 	public abstract void onClickFunction(ButtonNames.ButtonName btnName, GameObject btn);
+
+	/// <summary>
+	/// A dialog closes itself: its object goes and the state returns to the one under it.
+	/// </summary>
+	protected void close()
+	{
+		Destroy(gameObject);
+		GameManager gameManager = SingeltonBase<GameManager>.Instance;
+		gameManager.SetCurrentGameState(gameManager.GetPreviousGameState());
+	}
 }
