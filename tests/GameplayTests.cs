@@ -402,6 +402,22 @@ public class GameplayTests : MenuTest
 	}
 
 	[Fact]
+	public void ShotCompsognathus_BitesLand()
+	{
+		Play(5);
+		AnimalController compy = Animal("Compsognathus");
+		AimAt(compy);
+		// Seed 1 rolls no weak point, so the pistol leaves it alive.
+		Random.InitState(1);
+		Shoot();
+		Assert.Equal(AnimalEnums.States.ATTACK, compy.State);
+		// It stops 1.35 from the player; the line from its head meets the body, a bite of 3 doubled.
+		WaitUntil(() => Health < 100, 8);
+		Assert.Equal(94f, Health);
+		Assert.True(Active("hitTop"));
+	}
+
+	[Fact]
 	public void Shield_AbsorbsBitesUnitByUnit_ThenHealthFalls()
 	{
 		UserPrefs.currentShieldType = 1;
