@@ -24,6 +24,7 @@ public class DetonatorController : TriggerSuccessFailureController
     public GameObject fire;
     public int range = 8;
     private bool isExplosionStartrd;
+    private bool isExploded;
     public StoryTellingCameraController storyTellingCameraController;
 
     void Start()
@@ -187,11 +188,13 @@ public class DetonatorController : TriggerSuccessFailureController
 
     public void Explode()
     {
-        // A defused bomb never explodes, even when another bomb's blast reaches it.
-        if (isBombDisposed == true)
+        // A defused bomb never explodes, even when another bomb's blast reaches it, and a bomb
+        // explodes once, so two bombs in each other's range do not set each other off again.
+        if (isBombDisposed == true || isExploded == true)
         {
             return;
         }
+        isExploded = true;
         if (exlosiveBarrel != null)
         {
             exlosiveBarrel.SetActive(false);

@@ -25,7 +25,7 @@ public class EnemyController : MonoBehaviour
 
 			if(currentTime >= DelayFirirngRate)
 			{
-				float randomAngle = Random.Range(-1, 1);
+				float randomAngle = Random.Range(-1f, 1f);
 				Instantiate(bullet, gun.position, Quaternion.Euler(new Vector3(transform.eulerAngles.x, transform.eulerAngles.y + randomAngle, transform.eulerAngles.z)));
 				currentTime = 0;
 			}

@@ -17,7 +17,7 @@ public class EnemySelfCreator : MonoBehaviour
 
 	/// <summary>
 	/// The controller is cleared after the first animate call, so only the first of setWalk or
-	/// setRun takes effect; later calls do nothing.
+	/// setRun takes effect; later calls do nothing. setDeathText looks the soldier up itself.
 	/// </summary>
 	public void setWalk(){
 		if(soldierController){
@@ -33,6 +33,6 @@ public class EnemySelfCreator : MonoBehaviour
 	}
 
 	public void setDeathText(){
-		soldierController.setDisplayText(TextToDisplayUponDeath);
+		GetComponentInChildren<AnimationController.SoldierController>().setDisplayText(TextToDisplayUponDeath);
 	}
 }

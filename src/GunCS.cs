@@ -387,7 +387,7 @@ public class GunCS : MonoBehaviour {
 					playerFirst =  GameObject.Find("PLAYER_first");
 				}
 				Quaternion tempQuat = playerFirst.transform.rotation; 
-				Instantiate(Resources.Load("effects/impactFlesh"), hit.point,  Quaternion.Euler(tempQuat.x, -tempQuat.y, tempQuat.z));
+				Instantiate(Resources.Load("effects/impactFlesh"), hit.point,  Quaternion.Euler(tempQuat.eulerAngles.x, -tempQuat.eulerAngles.y, tempQuat.eulerAngles.z));
 				MissionManager.IncrimentTotalHits();
 				
 				
@@ -468,7 +468,7 @@ public class GunCS : MonoBehaviour {
 
 				if(newBullet != null)
 				{
-					newBullet.transform.rotation =  Quaternion.Euler(tempQuat.x, -tempQuat.y, tempQuat.z);
+					newBullet.transform.rotation =  Quaternion.Euler(tempQuat.eulerAngles.x, -tempQuat.eulerAngles.y, tempQuat.eulerAngles.z);
 					newBullet.transform.position = hit.point;
 				}
 				// The static damage is set before BulletHit is added and executed on the animal.
@@ -608,7 +608,7 @@ public class GunCS : MonoBehaviour {
 	/// </summary>
 	public void LastAnimationHit()
 	{
-		if(hitTransformRef.transform.root.GetComponent<AnimalController>().gameObject.GetComponent<BulletHit>() != null)
+		if(hitTransformRef.transform.root.GetComponent<AnimalController>() != null && hitTransformRef.transform.root.GetComponent<AnimalController>().gameObject.GetComponent<BulletHit>() != null)
 		{
 			hitTransformRef.transform.root.GetComponent<AnimalController>().gameObject.GetComponent<BulletHit>().LastDeath();
 			
@@ -623,7 +623,7 @@ public class GunCS : MonoBehaviour {
 		
 		if(newBullet != null)
 		{
-			newBullet.transform.rotation =  Quaternion.Euler(playerFirst.transform.rotation.x ,-playerFirst.transform.rotation.y,playerFirst.transform.rotation.z);
+			newBullet.transform.rotation =  Quaternion.Euler(playerFirst.transform.eulerAngles.x ,-playerFirst.transform.eulerAngles.y,playerFirst.transform.eulerAngles.z);
 			newBullet.transform.position = hitTransformRef.point;
 		}
 	}

@@ -55,7 +55,7 @@ public class KidnaperController : MonoBehaviour {
 			modeController = FindObjectOfType(typeof(ModeController)) as ModeController;
 		}
 
-		isReadyToAttack = canAttack();
+		isReadyToAttack = !isDead && canAttack();
 		
 		// isFiring blocks a new burst until enAbleFiring clears it.
 		if(isReadyToAttack && !isFiring && !isDead)

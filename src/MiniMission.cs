@@ -102,7 +102,7 @@ public class MiniMission : MonoBehaviour
         {
             for(int i = 0; i < Levels.Length ; i++)
             {
-                if(UserPrefs.currentMissionNo - 1 == i)
+                if(UserPrefs.currentMissionNo - 1 == i && Levels[i] != null)
                 {
                     Levels[i].SetActive(true);
                 }
@@ -318,8 +318,8 @@ public class MiniMission : MonoBehaviour
                 MissionManager.LastBulletAnimation();
             }
         }
-        // While hidden spawns remain, an ordinary soldier is moved and reused instead of removed.
-        // It stays in enemyVisibleList, so the area cannot clear yet.
+        // While hidden spawns remain, an ordinary soldier is moved and reused instead of removed,
+        // unless it stands alone. It stays in enemyVisibleList, so the area cannot clear yet.
         if (totalInvisibleEnemy > 0 && !controller.isHighValueTarget)
         {
             respawnRemainingEnemies(goEnemy);
@@ -379,8 +379,8 @@ public class MiniMission : MonoBehaviour
         {
             SoldierController controller = diedEnemy.GetComponent<AnimationController.SoldierController>();
 
-            // Stand-alone soldiers are never respawned, and their bodies are removed after 3
-            // seconds. Any exception in this process is logged and swallowed.
+            // Stand-alone soldiers are never respawned: they leave the area's list, and their bodies
+            // are removed after 3 seconds. Any exception in this process is logged and swallowed.
             if (!controller.isStandAlone)
             {
                 totalInvisibleEnemy--;
@@ -400,6 +400,7 @@ public class MiniMission : MonoBehaviour
             }
             else
             {
+                enemyVisibleList.Remove(diedEnemy);
                 Destroy(diedEnemy, 3.0f);
             }
         }
@@ -772,7 +773,7 @@ public class MiniMission : MonoBehaviour
 
     /// <summary>
     /// Picks a random destination within 70 units of the given transform, which in this class is a
-    /// spawn spot.
+    /// spawn spot; with none there, the spawn spot itself.
     /// </summary>
     public Transform getEnemyNearestDistinectDestination(Transform diedEnemyController)
     {
@@ -795,7 +796,7 @@ public class MiniMission : MonoBehaviour
             selectedDestinationPosition = (int)Mathf.Floor(UnityEngine.Random.Range(0, availableDestinationPos.Count));
         }
 
-        return availableDestinationPos[selectedDestinationPosition].transform;
+        return availableDestinationPos.Count > 0 ? availableDestinationPos[selectedDestinationPosition].transform : diedEnemyController;
     }
 
     public Transform getEnemyNearestDistinctDestination(AnimalController animalController)

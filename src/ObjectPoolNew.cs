@@ -60,8 +60,11 @@ public class ObjectPoolNew : MonoBehaviour {
 				}
 				else if(!onlyPooled) {
 					Debug.Log("Not Pooled.......");
-					// A fresh instance keeps Unity's default name and is not moved to position.
-					return Instantiate(objectPrefabs[i]) as GameObject;
+					// A fresh instance takes the prefab's name, so it can be pooled back, and is moved to position.
+					GameObject newObj = Instantiate(objectPrefabs[i]) as GameObject;
+					newObj.name = objectPrefabs[i].name;
+					newObj.transform.position = position;
+					return newObj;
 				}
 				break;
 			}

@@ -73,6 +73,14 @@ public class ObjectiveAchieved : TriggerSuccessFailureController
             {
                 MenuManager.Instance.showObjectiveComplete(textToDisplay, true);
             }
+            if (isFinalObjective)
+            {
+                this.Invoke("checkForLevelCompleteion", 1.0f);
+            }
+            if (isLevelEndObjective)
+            {
+                this.Invoke("LevelEndDialog", 1.5f);
+            }
 
             objectiveIndicator.SetActive(false);
             

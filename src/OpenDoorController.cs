@@ -23,7 +23,7 @@ public class OpenDoorController : TriggerSuccessFailureController {
 			if (door1)
 				iTween.RotateTo(door1,iTween.Hash("x",door1Angle.x,"y",door1Angle.y,"z",door1Angle.z,"time",timeToOpen,"islocal",true));
 			if (door2)
-				iTween.RotateTo(door2,iTween.Hash("x",door2Angle.x,"y",door2Angle.y,"z",door2Angle.z,"time",timeToOpen));
+				iTween.RotateTo(door2,iTween.Hash("x",door2Angle.x,"y",door2Angle.y,"z",door2Angle.z,"time",timeToOpen,"islocal",true));
 			if (UserPrefs.isSoundEnabled && GetComponent<AudioSource>()) {
 				GetComponent<AudioSource>().Play();
 				// The sound is cut when the swing ends after timeToOpen seconds.

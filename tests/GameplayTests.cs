@@ -309,6 +309,22 @@ public class GameplayTests : MenuTest
 	}
 
 	[Fact]
+	public void KillCam_OnAnAnimalPlacedUnderAGroup_FinishesTheKill()
+	{
+		Equip(6);
+		Play(3);
+		AnimalController raptor = Animal("Velociraptor");
+		raptor.transform.parent = new GameObject("herd").transform;
+		AimAt(raptor);
+		FireUntil(() => raptor.isDead, 5);
+		Assert.Equal(State.LASTBULLETANIMATION, State);
+		WaitUntil(() => State == State.LEVELCOMPLETE, 6);
+		Assert.Equal(State.LEVELCOMPLETE, State);
+		Assert.True(raptor.GetComponent<Animator>().GetBool("Death"));
+		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
 	public void AutoFire_PassesThroughACorpse_ToTheLivingTargetBehindIt()
 	{
 		Equip(6);
@@ -529,24 +545,32 @@ public class GameplayTests : MenuTest
 		Assert.Empty(Exceptions);
 	}
 
+	/// A second area as a level sets one up: one hidden spawn spot (with its trigger sphere, or only
+	/// a marker), one comeback, and the given Levels.
+	static MiniMission SpawnArea(bool spawnCollider, GameObject[] levels)
+	{
+		GameObject areaObject = new GameObject("GunmenArea");
+		areaObject.SetActive(false);
+		MiniMission area = areaObject.AddComponent<MiniMission>();
+		area.Levels = levels;
+		area.totalInvisibleEnemy = 1;
+		GameObject spawn = new GameObject("spawn");
+		spawn.transform.parent = areaObject.transform;
+		spawn.transform.position = new Vector3(30, 0, 30);
+		if (spawnCollider) spawn.AddComponent<SphereCollider>().isTrigger = true;
+		spawn.AddComponent<EnemyDestination>().destinationType = EnemyDestination.DestinationType.INVISIBLE;
+		areaObject.SetActive(true);
+		return area;
+	}
+
 	[Fact]
 	public void Soldier_KilledWhileSpawnsRemain_ComesBackAtTheSpawn_ThenDiesForGood()
 	{
 		Equip(6);
 		Play(3);
-		// A second area as a level sets one up: one soldier, one hidden spawn spot, one comeback.
-		GameObject areaObject = new GameObject("GunmenArea");
-		areaObject.SetActive(false);
-		MiniMission area = areaObject.AddComponent<MiniMission>();
-		area.Levels = new GameObject[0];
-		area.totalInvisibleEnemy = 1;
-		GameObject spawn = new GameObject("spawn");
-		spawn.transform.parent = areaObject.transform;
-		spawn.transform.position = new Vector3(30, 0, 30);
-		spawn.AddComponent<SphereCollider>().isTrigger = true;
-		spawn.AddComponent<EnemyDestination>().destinationType = EnemyDestination.DestinationType.INVISIBLE;
-		areaObject.SetActive(true);
-		SoldierController soldier = Soldier(areaObject.transform, new Vector3(0, 0, 20), false);
+		MiniMission area = SpawnArea(true, new GameObject[0]);
+		GameObject spawn = area.transform.Find("spawn").gameObject;
+		SoldierController soldier = Soldier(area.transform, new Vector3(0, 0, 20), false);
 		Do("wait 0.1");
 		Assert.Equal(3, Current.TotalEnemiesToKill);
 
@@ -569,6 +593,33 @@ public class GameplayTests : MenuTest
 		Assert.True(soldier.isDead);
 		Assert.Empty(area.enemyVisibleList);
 		Assert.Equal("2 / 3", Label("enemiesLabel"));
+		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
+	public void SpawnArea_LevelEntryUnassigned_StandAloneDiesForGood_NoWaypointNearTheSpawnComesBackThere()
+	{
+		Equip(6);
+		Play(3);
+		// Levels[2], mission 3's entry, is unassigned.
+		MiniMission area = SpawnArea(false, new GameObject[3]);
+		// Its spawn spot is a marker alone, with no waypoint within 70.
+		Transform spawn = area.transform.Find("spawn");
+		spawn.position = new Vector3(0, 0, 150);
+		SoldierController guard = Soldier(area.transform, new Vector3(-5, 0, 20), true);
+		SoldierController soldier = Soldier(area.transform, new Vector3(5, 0, 20), false);
+		Do("wait 0.1");
+		AimAt(guard.GetComponent<Collider>());
+		FireUntil(() => guard.isDead, 2);
+		Assert.DoesNotContain(guard.gameObject, area.enemyVisibleList);
+		Assert.Equal(1, area.totalInvisibleEnemy);
+
+		AimAt(soldier.GetComponent<Collider>());
+		Random.InitState(1);
+		Shoot();
+		Assert.False(soldier.isDead);
+		Assert.Equal(0, area.totalInvisibleEnemy);
+		Assert.True(Vector3.Distance(soldier.transform.position, spawn.position) < 2f);
 		Assert.Empty(Exceptions);
 	}
 

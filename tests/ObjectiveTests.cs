@@ -31,6 +31,7 @@ public class ObjectiveTests : MissionTest
 		Do("tap actionBtn", "wait 1");
 		Assert.False(Active("HudNew/hud/actionBtn"));
 		Assert.Equal(90f, GameObject.Find("ObjectiveCourse/door/leaf").transform.localEulerAngles.y, 1);
+		Assert.Equal(270f, GameObject.Find("ObjectiveCourse/door/frame/leaf").transform.localEulerAngles.y, 1);
 
 		Walk(0, -1, 1.5f);
 		Assert.Equal(State.GAMEPLAY, State);
@@ -39,6 +40,16 @@ public class ObjectiveTests : MissionTest
 		Assert.Equal(State.LEVELCOMPLETE, State);
 		Assert.Equal(1, Shown("MissionComplete"));
 		Assert.True(MissionScreenStatus.LevelIsUnlocked(6, 0));
+		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
+	public void FinalObjective_AnObjectiveAchievedToo_CompletesTheMission()
+	{
+		Play(5, "ObjectiveWinAchieved");
+		Do("wait 1.2");
+		Assert.Equal(State.LEVELCOMPLETE, State);
+		Assert.Equal(1, Shown("MissionComplete"));
 		Assert.Empty(Exceptions);
 	}
 
