@@ -21,11 +21,10 @@ public class HudEventListener : MonoBehaviour {
 	void OnClick()
 	{
 		if(gameObject.name == "reloadBtn") {
-			DemoFppCharaCS m_fppChara = FindObjectOfType(typeof(DemoFppCharaCS)) as DemoFppCharaCS;
+			GunCS m_gun = FindObjectOfType(typeof(GunCS)) as GunCS;
 			
-			if(m_fppChara) {
-				// The button named reloadBtn makes the character crouch.
-				m_fppChara.Crouch();
+			if(m_gun) {
+				m_gun.Reload();
 			}
 		}
 		else if(gameObject.name == "actionBtn")
