@@ -46,11 +46,8 @@ public class MissionCompleteMenuManager : IMenuManager
 			cash = MissionManager.mission[UserPrefs.currentMissionNo-1].cashToEarn;
 		}
 	
-		// These random values replace the accuracy and cash worked out above; xp is kept from the
-		// branch above.
-		accuracy = Random.Range(0,100);
+		// Only the hits label's figure is random; accuracy, xp and cash are the ones worked out above.
 		skils = Random.Range(0,100);
-		cash = MissionManager.mission[UserPrefs.currentMissionNo-1].cashToEarn + accuracy + skils;
 		
 		
 		// A non-zero shield type restores the shield to 100 after a win.

@@ -14,8 +14,10 @@ public class MissionEndTests : MissionTest
 		Assert.Equal(State.LEVELCOMPLETE, State);
 		Assert.Equal(1, Shown("MissionComplete"));
 		int earned = UserPrefs.totalCash - cash;
-		Assert.InRange(earned, MissionManager.mission[0].cashToEarn, MissionManager.mission[0].cashToEarn + 198);
+		// Mission 1 counts as full accuracy: 100 + 10 xp and 2 a headshot on top of its cash.
+		Assert.Equal(MissionManager.mission[0].cashToEarn + 110 + 2 * MissionManager.headShots, earned);
 		Assert.Equal(earned.ToString(), Label("cashEarnedLabel"));
+		Assert.Equal("100", Label("accuracyLabel"));
 		Assert.True(UserPrefs.totalXp >= 110, "xp " + UserPrefs.totalXp);
 		Assert.Equal(skulls + MissionManager.headShots / 2, UserPrefs.totalSkulls);
 		Assert.Equal(3, UserPrefs.starsOnMissions[0]);
