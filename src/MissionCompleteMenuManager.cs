@@ -107,6 +107,7 @@ public class MissionCompleteMenuManager : IMenuManager
 		{
 		case ButtonNames.ButtonName.OK:   
 			Time.timeScale = 1f;
+			CancelInvoke("setTimeScale");
 			UserPrefs.isMissionCompleted = true;
 			
 			SingeltonBase<GameManager>.Instance.RateUsCount++;

@@ -57,8 +57,7 @@ public class RateUsMenuManager : IMenuManager
 
     /// <summary>
     /// Picks the store link by build type, marks the game as rated, then tears down this dialog and
-    /// reloads the menus scene with the clock running, as CANCEL does (after a win the clock stops
-    /// under this dialog).
+    /// reloads the menus scene with the clock running, as CANCEL does.
     /// </summary>
     private void RateUs()
     {
