@@ -27,15 +27,15 @@ public class MainMenuManager : IMenuManager
 		// The first glow begins glowTime seconds after this start time, 2.5 seconds after Start.
 		time_ = Time.time + 1.0f;
 		
-		// Only the object tagged MainMenu clears the listeners' isStateSet flags; GameObject.Find
-		// throws if androidPanel is absent or inactive.
+		// Only the object tagged MainMenu clears the listeners' isStateSet flags; the inactive
+		// androidPanel is found under the menu's root, and this throws if it is absent.
 		if(gameObject.tag == "MainMenu")
 		{
 			StoreMenuManager.isStateSet = false;
 			BankScreenEventListner.isStateSet = false;
 			InventoryScreenEventListner.isStateSet = false;
 			
-			GameObject.Find("androidPanel").SetActive(true);
+			transform.root.Find("androidPanel").gameObject.SetActive(true);
 		}
 		
 		//Send reference to the menumanger

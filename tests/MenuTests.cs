@@ -25,6 +25,7 @@ public class MenuTests : MenuTest
 		Assert.False(Get<UISprite>(Main + "/levelPanel/1/lock").enabled);
 		Assert.True(Get<UISprite>(Main + "/levelPanel/2/lock").enabled);
 		Assert.Equal("01", Get<UILabel>(Main + "/levelPanel/1/levelNo").text);
+		Assert.True(Active(Main + "/androidPanel"));
 
 		// Back from a won mission: the next mission is selected.
 		UserPrefs.isMissionCompleted = true;
