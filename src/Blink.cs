@@ -50,9 +50,9 @@ public class Blink : MonoBehaviour {
 	IEnumerator displayArrow()
 	{
 		yield return new WaitForSeconds(0.5f);
-		GetComponent<Renderer>().enabled = true;
 		if(shouldDisplay)
 		{
+			GetComponent<Renderer>().enabled = true;
 			StartCoroutine(hideArrow());
 		}
 	}

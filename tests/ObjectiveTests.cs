@@ -13,6 +13,7 @@ public class ObjectiveTests : MissionTest
 		Assert.Equal(State.GAMEPLAY, State);
 		Walk(0, -1, 1f);
 		Assert.Equal("The bomb is behind you", Label("InstructionLabel"));
+		Assert.False(Get<MeshRenderer>("ObjectiveCourse/arrow").enabled);
 
 		Walk(0, -1, 1f);
 		Assert.Equal("Defusing Bomb...", Label("InstructionLabel"));
