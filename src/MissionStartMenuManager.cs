@@ -83,7 +83,7 @@ public class MissionStartMenuManager : IMenuManager
 			}
 			else if(UserPrefs.currentMissionNo == 2 && UserPrefs.currentEnvironmentNo == MissionControler.ENVIRONMNET_ID.DUST_DAY.GetHashCode())
 			{
-				TutorialControl.Instance.SetState(TutorialControl.TutorialState.TUTORIAL_LEVEL_3_WELCOME);	//call the function to start tutorial..
+				TutorialControl.Instance.SetState(TutorialControl.TutorialState.TUTORIAL_LEVEL_2_WELCOME);	//call the function to start tutorial..
 			}	
 			TimerControl.isTimeFroozen = false;
 			

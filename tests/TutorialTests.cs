@@ -90,6 +90,7 @@ public class TutorialTests : MissionTest
 	public void J41_Mission2Tutorial_BinocularsFindTheDinosaur_ThenTheDistanceMeter()
 	{
 		Play(2);
+		Assert.Equal(OldStep.TUTORIAL_LEVEL_2_WELCOME, TutorialControl.Instance.currentState);
 		Do("wait 1.6");
 		Assert.Equal(Step.TURN_ON_BINOCULARS, Tutor.currentState);
 		Assert.True(Active("HudNew/hud/Tutorial/binoArrow"));
