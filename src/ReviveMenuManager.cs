@@ -19,6 +19,8 @@ public class ReviveMenuManager : IMenuManager {
         SingeltonBase<MenuManager>.Instance.DisablePlayerControls(false);
         // Time stays frozen until one of the buttons sets timeScale back to 1.
         Time.timeScale = 0;
+
+        sendReferenceToMenuManager();
     }
 
 
