@@ -6,8 +6,8 @@ public class TouchToMouse : MonoBehaviour {
 	}
 	// Update is called once per frame
 	void Update () {
-		Ray r = Camera.main.ScreenPointToRay(Input.mousePosition);
 		foreach(Touch t in Input.touches) {
+			Ray r = Camera.main.ScreenPointToRay(t.position);
 			RaycastHit hit;
 			if (!Physics.Raycast(r, out hit)) continue;
 			
