@@ -16,9 +16,6 @@ public class MapHandler : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// Captured before Start replaces target with the player, so toggling returns to the
-		// assigned transform.
-		orginalTarget = target;
 		if(targetType==MapObjects.OTHER){
 			transform.position = new Vector3 (target.position.x, transform.position.y, target.position.z);
 		}else if(targetType==MapObjects.CAMERA){
@@ -31,6 +28,8 @@ public class MapHandler : MonoBehaviour {
 			GameObject player = modeController.getActivePlayer();
 			target = player.transform;
 		}
+		// Captured after Start replaces target with the player, so toggling returns to the player.
+		orginalTarget = target;
 	}
 
 	void LateUpdate(){
