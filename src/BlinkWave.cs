@@ -14,6 +14,15 @@ public class BlinkWave : MonoBehaviour
 	//------------------------------------------------------------------------
 	//------------------------------------------------------------------------
 	public float time = 1.0f;
+	private Vector3[] scales;
+	
+	//------------------------------------------------------------------------
+	//------------------------------------------------------------------------
+	void Awake()
+	{
+		scales = new Vector3[Layers.Length];
+		for(int i = 0; i < Layers.Length; i++) scales[i] = Layers[i].transform.localScale;
+	}//void Awake()
 	
 	//------------------------------------------------------------------------
 	//------------------------------------------------------------------------
@@ -40,10 +49,11 @@ public class BlinkWave : MonoBehaviour
 	{
 		for(int i = 0; i < Layers.Length; i++)
 		{
-			// The target is the current scale plus the offset. If the object is enabled again
-			// while a loop has changed the scale, each new tween starts from that changed scale.
-			iTween.ScaleTo(Layers[i],iTween.Hash("x",Layers[i].transform.localScale.x + LayersOffest,"y"
-			,Layers[i].transform.localScale.y + LayersOffest,"time",time,"delay",0.5f,"looptype",
+			// Each loop starts from the scale the layer had at Awake and grows by the offset, so
+			// enabling the object again mid-loop does not enlarge the pulse.
+			Layers[i].transform.localScale = scales[i];
+			iTween.ScaleTo(Layers[i],iTween.Hash("x",scales[i].x + LayersOffest,"y"
+			,scales[i].y + LayersOffest,"time",time,"delay",0.5f,"looptype",
 							iTween.LoopType.loop,"islocal",true,"ignoretimescale",true));	
 		}//for(int i = 0; i < Layers.Length; i++)
 	}//scaleUp() 
