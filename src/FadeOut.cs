@@ -31,7 +31,7 @@ public class FadeOut : MonoBehaviour {
             return;
         }
 
-        StopCoroutine(Fade());
+        StopAllCoroutines();
         fade = false;
 
         UI_sprite = GetComponent<UISprite>();

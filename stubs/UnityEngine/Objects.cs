@@ -90,6 +90,7 @@ namespace UnityEngine
 		public void CancelInvoke(string methodName) { Host.CancelInvoke(this, methodName); }
 		public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine); }
 		public void StopCoroutine(IEnumerator routine) { Host.StopCoroutines(this, c => ReferenceEquals(c.root, routine)); }
+		public void StopAllCoroutines() { Host.StopCoroutines(this, c => true); }
 	}
 
 	public sealed class GameObject : Object
