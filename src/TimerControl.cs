@@ -64,14 +64,13 @@ public class TimerControl : MonoBehaviour {
 			
 			//convert from seconds to minutes
 			int minutesToggle = Mathf.FloorToInt(timer / 60F);
-			// Here a timer of -1 gives a label of "-1:-1", not a blank clock.
 			int secondsToggle = Mathf.FloorToInt(timer % 60F);
 			
 			//freeze the time
 			isTimeFroozen = true;
 			
-			//set the label to the time set & converted
-			timerLabel.text = string.Format("{0:00}:{1:00}", minutesToggle , secondsToggle);
+			//set the label to the time set & converted; a timer of -1 leaves the clock blank
+			timerLabel.text = timer == -1 ? string.Empty : string.Format("{0:00}:{1:00}", minutesToggle , secondsToggle);
 		} 
 		else 
 		{
