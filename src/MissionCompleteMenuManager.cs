@@ -107,7 +107,6 @@ public class MissionCompleteMenuManager : IMenuManager
 		{
 		case ButtonNames.ButtonName.OK:   
 			Time.timeScale = 1f;
-			CancelInvoke("setTimeScale");
 			UserPrefs.isMissionCompleted = true;
 			
 			SingeltonBase<GameManager>.Instance.RateUsCount++;

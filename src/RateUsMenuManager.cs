@@ -57,7 +57,8 @@ public class RateUsMenuManager : IMenuManager
 
     /// <summary>
     /// Picks the store link by build type, marks the game as rated, then tears down this dialog and
-    /// reloads the menus scene with the clock running, as CANCEL does.
+    /// reloads the menus scene with the clock running, as CANCEL does (after a win the clock stops
+    /// under this dialog).
     /// </summary>
     private void RateUs()
     {

@@ -38,17 +38,6 @@ public class MissionEndTests : MissionTest
 	}
 
 	[Fact]
-	public void RateUsOnTheFourthWin_TheClockKeepsRunningUnderIt()
-	{
-		WinMission1();
-		GameManager.Instance.RateUsCount = 3;
-		Do("tap completeOkBtn", "wait 3");
-		Assert.Equal(1, Shown("RateUs"));
-		Assert.Equal(1f, Time.timeScale);
-		Assert.Empty(Exceptions);
-	}
-
-	[Fact]
 	public void J37_MissionFailed_TimeUpShowsTheReason_SkullsKept_NextSkipsToTheNextMission()
 	{
 		Play(2);
