@@ -126,6 +126,8 @@ public class MissionCompleteMenuManager : IMenuManager
 					SingeltonBase<MenuManager>.Instance.destroyScreen(SingeltonBase<GameManager>.Instance.GetCurrentGameState());
 				}
 				
+				// A time stop still pending would freeze the menus if they take long to load.
+				CancelInvoke("setTimeScale");
 				Application.LoadLevelAsync("MenusScene");
 				Resources.UnloadUnusedAssets();
 				setTutorialStatus();
