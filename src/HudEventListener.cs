@@ -21,10 +21,11 @@ public class HudEventListener : MonoBehaviour {
 	void OnClick()
 	{
 		if(gameObject.name == "reloadBtn") {
-			GunCS m_gun = FindObjectOfType(typeof(GunCS)) as GunCS;
+			DemoFppCharaCS m_fppChara = FindObjectOfType(typeof(DemoFppCharaCS)) as DemoFppCharaCS;
 			
-			if(m_gun) {
-				m_gun.Reload();
+			if(m_fppChara) {
+				// The button named reloadBtn makes the character crouch.
+				m_fppChara.Crouch();
 			}
 		}
 		else if(gameObject.name == "actionBtn")

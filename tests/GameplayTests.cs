@@ -242,10 +242,6 @@ public class GameplayTests : MenuTest
 		Assert.Equal("5 / 8", Label("bulletsLabel"));
 		Do("wait 0.5");
 		Assert.Equal("8 / 8", Label("bulletsLabel"));
-
-		// The other reload button reloads the same way.
-		Do("press fireBtn", "wait 0.1", "release fireBtn", "tap reloadBtn", "wait 1.5");
-		Assert.Equal("8 / 8", Label("bulletsLabel"));
 		Assert.Empty(Exceptions);
 	}
 

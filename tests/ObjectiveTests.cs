@@ -196,7 +196,7 @@ public class ObjectiveTests : MissionTest
 	}
 
 	[Fact]
-	public void J34_PauseListsTargets_ResumeGoesOn_AbortBackToMenusKeepingSkulls()
+	public void J34_PauseListsTargets_ResumeGoesOn_Crouch_AbortBackToMenusKeepingSkulls()
 	{
 		Play(4);
 		Do("tap pauseBtn");
@@ -218,6 +218,14 @@ public class ObjectiveTests : MissionTest
 		Assert.True(Camera.main);
 		Assert.True(Get<DemoFppGameCS>("3rdPerson").enabled);
 		Assert.True(ClockLeft() < clock);
+
+		Transform eyes = Camera.main.transform;
+		float standing = eyes.localPosition.y;
+		Do("tap reloadBtn");
+		Assert.True(Get<DemoFppCharaCS>("3rdPerson/Player").isCrouching);
+		Assert.Equal(standing - 0.8f, eyes.localPosition.y, 3);
+		Do("tap reloadBtn");
+		Assert.Equal(standing, eyes.localPosition.y, 3);
 
 		MissionManager.headShots = 3;
 		int skulls = UserPrefs.totalSkulls;
