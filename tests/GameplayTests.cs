@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using State = GameManager.GameState;
 
-/// Gameplay jobs J22-J31, played as the start plays a mission: from the missions screen through the
+/// Gameplay, played as the start plays a mission: from the missions screen through the
 /// loading screen and the briefing, then aimed with look and fired with the fire button.
 public class GameplayTests : MenuTest
 {
@@ -89,10 +89,10 @@ public class GameplayTests : MenuTest
 		for (float t = 0; t < seconds && !done(); t += 0.1f) Host.Run(0.1f);
 	}
 
-	// ---------- J22 ----------
+	// ---------- Level start ----------
 
 	[Fact]
-	public void J22_LevelStart_LoadingScreenThenHud_FullHealth_LoadedGun_TimerSet()
+	public void LevelStart_LoadingScreenThenHud_FullHealth_LoadedGun_TimerSet()
 	{
 		UserPrefs.health = 40;
 		Load(3);
@@ -114,10 +114,10 @@ public class GameplayTests : MenuTest
 		Assert.Empty(Exceptions);
 	}
 
-	// ---------- J23 ----------
+	// ---------- Briefing and objective fly-over ----------
 
 	[Fact]
-	public void J23_Briefing_TapStartsPlay_ObjectiveFlyOver_BeginGivesControl()
+	public void Briefing_TapStartsPlay_ObjectiveFlyOver_BeginGivesControl()
 	{
 		Load(3);
 		Assert.False(Active("tapBtn"));
@@ -154,10 +154,10 @@ public class GameplayTests : MenuTest
 		Assert.Empty(Exceptions);
 	}
 
-	// ---------- J24 ----------
+	// ---------- Animals ----------
 
 	[Fact]
-	public void J24_Animals_SpawnedAtMarkers_CountedAsTargets_IdleAndWander_DieWhenKilled()
+	public void Animals_SpawnedAtMarkers_CountedAsTargets_IdleAndWander_DieWhenKilled()
 	{
 		Equip(6);
 		Play(4);
@@ -219,10 +219,10 @@ public class GameplayTests : MenuTest
 		Assert.Empty(Exceptions);
 	}
 
-	// ---------- J25 ----------
+	// ---------- Aim, fire and reload ----------
 
 	[Fact]
-	public void J25_AimTurnsCrosshairRed_FireButtonSpendsAmmo_ReloadRefills()
+	public void AimTurnsCrosshairRed_FireButtonSpendsAmmo_ReloadRefills()
 	{
 		Play(3);
 		GunCS gun = Gun;
@@ -283,10 +283,10 @@ public class GameplayTests : MenuTest
 		Assert.Empty(Exceptions);
 	}
 
-	// ---------- J26 ----------
+	// ---------- Hits and kills ----------
 
 	[Fact]
-	public void J26_KillingTheLastTarget_CountsKill_KillCam_ThenMissionComplete()
+	public void KillingTheLastTarget_CountsKill_KillCam_ThenMissionComplete()
 	{
 		Play(3);
 		AnimalController raptor = Animal("Velociraptor");
@@ -379,10 +379,10 @@ public class GameplayTests : MenuTest
 		Assert.Empty(Exceptions);
 	}
 
-	// ---------- J27 ----------
+	// ---------- Animals attacking ----------
 
 	[Fact]
-	public void J27_ShotRaptorCharges_BiteLowersHealth_BloodOnTheHitSide()
+	public void ShotRaptorCharges_BiteLowersHealth_BloodOnTheHitSide()
 	{
 		Play(3);
 		AnimalController raptor = Animal("Velociraptor");
@@ -459,7 +459,7 @@ public class GameplayTests : MenuTest
 		Assert.Empty(Exceptions);
 	}
 
-	// ---------- J28 ----------
+	// ---------- Gunmen ----------
 
 	/// A gunman placed under a mission area as a level places one (the example level has none): the
 	/// object carries its Body collider (GunCS looks for the controller on the hit collider's object
@@ -499,7 +499,7 @@ public class GameplayTests : MenuTest
 	static Transform Area { get { return GameObject.Find("MissionArea").transform; } }
 
 	[Fact]
-	public void J28_Soldier_ShootsThePlayer_AndIsKilled()
+	public void Soldier_ShootsThePlayer_AndIsKilled()
 	{
 		Play(3);
 		SoldierController soldier = Soldier(Area, new Vector3(0, 0, 20), true);
@@ -731,10 +731,10 @@ public class GameplayTests : MenuTest
 		Assert.Empty(Exceptions);
 	}
 
-	// ---------- J29 ----------
+	// ---------- Player death and medical kit ----------
 
 	[Fact]
-	public void J29_Death_RevivedByVideo_FullHealth_NextDeathFailsTheMission()
+	public void Death_RevivedByVideo_FullHealth_NextDeathFailsTheMission()
 	{
 		Play(3);
 		AimAt(Animal("Velociraptor"));
@@ -779,7 +779,7 @@ public class GameplayTests : MenuTest
 	}
 
 	[Fact]
-	public void J29_MedicalKit_UsesAKitInStock_ThenBuysOneWithCash()
+	public void MedicalKit_UsesAKitInStock_ThenBuysOneWithCash()
 	{
 		Play(3);
 		AimAt(Animal("Velociraptor"));
@@ -806,10 +806,10 @@ public class GameplayTests : MenuTest
 		Assert.Empty(Exceptions);
 	}
 
-	// ---------- J30 ----------
+	// ---------- Navigation, radar and binoculars ----------
 
 	[Fact]
-	public void J30_ArrowPointsAtATarget_RadarShown_BinocularsZoomAndClose()
+	public void ArrowPointsAtATarget_RadarShown_BinocularsZoomAndClose()
 	{
 		Play(4);
 		// The player starts on the last checkpoint, so the arrow turns to a target in the area.
@@ -860,7 +860,7 @@ public class GameplayTests : MenuTest
 		Assert.Empty(Exceptions);
 	}
 
-	// ---------- J31 ----------
+	// ---------- Mission timer ----------
 
 	/// Runs the test with mission n's clock (seconds, and whether time-up wins) set in the mission
 	/// table, and puts the table back afterwards.
@@ -880,7 +880,7 @@ public class GameplayTests : MenuTest
 	}
 
 	[Fact]
-	public void J31_TimeUp_FailsTheMission()
+	public void TimeUp_FailsTheMission()
 	{
 		WithClock(3, 3, false, () =>
 		{

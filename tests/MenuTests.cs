@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using State = GameManager.GameState;
 
-/// Menu jobs J1-J13, J21, J39, J43-J46 run by taps from the booted main menu.
+/// Menus run by taps from the booted main menu.
 public class MenuTests : MenuTest
 {
 	const string Main = "MainMenu(Clone)";
@@ -14,7 +14,7 @@ public class MenuTests : MenuTest
 	static void ToMissions() { Do("tap MissionsBtn", "tap Env1"); }
 
 	[Fact]
-	public void J1_Boot_ShowsMainMenuWithSeededProgressAndCash()
+	public void Boot_ShowsMainMenuWithSeededProgressAndCash()
 	{
 		Assert.Equal(State.MAINMENU, State);
 		Assert.Equal(1, Shown("MainMenu"));
@@ -40,7 +40,7 @@ public class MenuTests : MenuTest
 	}
 
 	[Fact]
-	public void J2_IntroBriefing_ForANewPlayer_NextNextDone_ThenSkip_BackToPreviousState()
+	public void IntroBriefing_ForANewPlayer_NextNextDone_ThenSkip_BackToPreviousState()
 	{
 		Assert.Equal(1, Shown("IntroScreen"));
 		Do("wait 4");
@@ -66,7 +66,7 @@ public class MenuTests : MenuTest
 	}
 
 	[Fact]
-	public void J3_MainMenuButtons_OpenEnvironmentsStoreSettingsBankAndFreeCash()
+	public void MainMenuButtons_OpenEnvironmentsStoreSettingsBankAndFreeCash()
 	{
 		Do("tap MissionsBtn");
 		Assert.Equal(State.ENVIRONEMNTS, State);
@@ -93,7 +93,7 @@ public class MenuTests : MenuTest
 	}
 
 	[Fact]
-	public void J4_LevelGrid_PicksMission_OpensUnlockForLocked_PagesAndSkips()
+	public void LevelGrid_PicksMission_OpensUnlockForLocked_PagesAndSkips()
 	{
 		Do("tap 1");
 		Assert.True(Active(Main + "/beginScreen"));
@@ -127,7 +127,7 @@ public class MenuTests : MenuTest
 	}
 
 	[Fact]
-	public void J5_LevelGridPlay_GunShopUse_LoadsMission_BuyGunReturnsToMenu()
+	public void LevelGridPlay_GunShopUse_LoadsMission_BuyGunReturnsToMenu()
 	{
 		Do("tap 1", "tap buyGunBtn");
 		Assert.Equal(State.WEAPONSCREEN, State);
@@ -148,7 +148,7 @@ public class MenuTests : MenuTest
 	}
 
 	[Fact]
-	public void J6_Environments_ListLocks_SelectUnlocked_LockedOffersUnlockAll_Cancel_Home()
+	public void Environments_ListLocks_SelectUnlocked_LockedOffersUnlockAll_Cancel_Home()
 	{
 		Do("tap MissionsBtn");
 		Assert.Equal("Dust Day", Get<UILabel>(Envs + "/Env1/envName").text);
@@ -181,7 +181,7 @@ public class MenuTests : MenuTest
 	}
 
 	[Fact]
-	public void J7_BuyAllEpisodes_UnpaidUnlocksNothing_PaidUnlocksAll_RestoreOnNewDevice()
+	public void BuyAllEpisodes_UnpaidUnlocksNothing_PaidUnlocksAll_RestoreOnNewDevice()
 	{
 		Do("tap MissionsBtn", "tap unlockAllBtn");
 		Assert.False(UserPrefs.isUnlockAll);
@@ -215,7 +215,7 @@ public class MenuTests : MenuTest
 	}
 
 	[Fact]
-	public void J8_EpisodeUnlockedByProgress_AnnouncesThenBlinksLock()
+	public void EpisodeUnlockedByProgress_AnnouncesThenBlinksLock()
 	{
 		UserPrefs.totalLevelsPlayed = 10;
 		UserPrefs.Save();
@@ -239,7 +239,7 @@ public class MenuTests : MenuTest
 	}
 
 	[Fact]
-	public void J9_MissionsList_LocksStarsGear_Browse_Select_Leave()
+	public void MissionsList_LocksStarsGear_Browse_Select_Leave()
 	{
 		UserPrefs.starsOnMissions[0] = 3;
 		ToMissions();
@@ -277,7 +277,7 @@ public class MenuTests : MenuTest
 	}
 
 	[Fact]
-	public void J10_PlayMission_SpendsEnergy_ResetsStats_LoadsLevel()
+	public void PlayMission_SpendsEnergy_ResetsStats_LoadsLevel()
 	{
 		ToMissions();
 		MissionManager.headShots = 4;
@@ -291,7 +291,7 @@ public class MenuTests : MenuTest
 	}
 
 	[Fact]
-	public void J11_RefillEnergyWithSkulls_CancelThenPayAndPlay()
+	public void RefillEnergyWithSkulls_CancelThenPayAndPlay()
 	{
 		ToMissions();
 		UserPrefs.userEnergy = 3;
@@ -313,7 +313,7 @@ public class MenuTests : MenuTest
 	}
 
 	[Fact]
-	public void J12_UnlockLockedMissionWithCash()
+	public void UnlockLockedMissionWithCash()
 	{
 		Do("tap 2", "tap unlockOkBtn");
 		Assert.Equal(100, UserPrefs.totalCash);
@@ -330,7 +330,7 @@ public class MenuTests : MenuTest
 	}
 
 	[Fact]
-	public void J13_RecommendedItem_LockedOpensBuyDialog_OwnedIsEquipped()
+	public void RecommendedItem_LockedOpensBuyDialog_OwnedIsEquipped()
 	{
 		ToMissions();
 		Do("tap buyGun4");
@@ -351,7 +351,7 @@ public class MenuTests : MenuTest
 	}
 
 	[Fact]
-	public void J21_Settings_TogglesSaved_AimSensitivity_Close()
+	public void Settings_TogglesSaved_AimSensitivity_Close()
 	{
 		Do("tap settingsBtn");
 		Assert.Contains("Settings:Sound", GameAnalytics.DesignEvents);
@@ -384,13 +384,13 @@ public class MenuTests : MenuTest
 	}
 
 	[Fact]
-	public void J39_MenuTutorialFunnel_AsWritten_EveryStepEndsTheFunnel()
+	public void MenuTutorialFunnel_EveryStepEndsTheFunnel()
 	{
 		Do("tap MissionsBtn");
 		Assert.Contains("Tutorial:Mission1:Play", GameAnalytics.DesignEvents);
 		Assert.Equal((int)TutorialFlowController.FLOW_STATE.MISSION_3_STORE, UserPrefs.TutorialFlowState);
 
-		// A highlighted step of the funnel comes on: as written it closes the funnel and hides.
+		// A highlighted step of the funnel comes on: it closes the funnel and hides.
 		GameObject step = new GameObject("storeStep");
 		step.SetActive(false);
 		step.AddComponent<TutorialFlowController>().state = TutorialFlowController.FLOW_STATE.MISSION_3_STORE;
@@ -401,7 +401,7 @@ public class MenuTests : MenuTest
 	}
 
 	[Fact]
-	public void J43_FreeCashVideo_PaysRewardAndShowsIt()
+	public void FreeCashVideo_PaysRewardAndShowsIt()
 	{
 		Do("tap freeCashBtn");
 		Assert.Equal(600, UserPrefs.totalCash);
@@ -421,7 +421,7 @@ public class MenuTests : MenuTest
 	}
 
 	[Fact]
-	public void J44_Social_PagesOpenedWithAchievementFlags_SignInServiceUnavailable()
+	public void Social_PagesOpenedWithAchievementFlags_SignInServiceUnavailable()
 	{
 		Do("tap facebookBtn");
 		Assert.True(UserPrefs.isFbFan);
@@ -442,7 +442,7 @@ public class MenuTests : MenuTest
 	}
 
 	[Fact]
-	public void J45_RateUs_YesThenRateNow_OpensStorePage_BackToMenus()
+	public void RateUs_YesThenRateNow_OpensStorePage_BackToMenus()
 	{
 		GameManager.Instance.ChangeState(State.RATEUS);
 		Host.Run(0.2f);
@@ -461,7 +461,7 @@ public class MenuTests : MenuTest
 	}
 
 	[Fact]
-	public void J46_Analytics_DesignEventsOfAMenuRunReachTheService()
+	public void Analytics_DesignEventsOfAMenuRunReachTheService()
 	{
 		Do("tap MissionsBtn", "tap Env1", "tap missionsStoreBtn", "tap storeFreeCashBtn", "tap rewardCancelBtn",
 			"tap storeHomeBtn", "tap 1", "tap buyGunBtn", "tap GunShopScreen(Clone)/Panel/Grid/1/Use");

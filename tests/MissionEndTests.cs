@@ -3,11 +3,11 @@ using UnityEngine;
 using Xunit;
 using State = GameManager.GameState;
 
-/// Mission end jobs J36-J38 and the rules they rest on, played from the main menu.
+/// Mission end: complete, failed and game complete, and the rules they rest on, played from the main menu.
 public class MissionEndTests : MissionTest
 {
 	[Fact]
-	public void J36_MissionComplete_PaysStarsUnlocksNextSaves_OkBackToMenusOnNextMission()
+	public void MissionComplete_PaysStarsUnlocksNextSaves_OkBackToMenusOnNextMission()
 	{
 		int cash = UserPrefs.totalCash, skulls = UserPrefs.totalSkulls;
 		WinMission1();
@@ -38,7 +38,7 @@ public class MissionEndTests : MissionTest
 	}
 
 	[Fact]
-	public void J37_MissionFailed_TimeUpShowsTheReason_SkullsKept_NextSkipsToTheNextMission()
+	public void MissionFailed_TimeUpShowsTheReason_SkullsKept_NextSkipsToTheNextMission()
 	{
 		Play(2);
 		MissionManager.headShots = 2;
@@ -148,7 +148,7 @@ public class MissionEndTests : MissionTest
 	}
 
 	[Fact]
-	public void J38_GameComplete_AfterTheLastMissionOkShowsIt_OkGoesToTheMissionsScreen()
+	public void GameComplete_AfterTheLastMissionOkShowsIt_OkGoesToTheMissionsScreen()
 	{
 		Win(20);
 		Assert.Equal(State.LEVELCOMPLETE, State);

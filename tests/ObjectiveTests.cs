@@ -3,11 +3,11 @@ using UnityEngine;
 using Xunit;
 using State = GameManager.GameState;
 
-/// Objective jobs J32-J35 in a played mission, the objectives placed from tests/Objective*.prefab.
+/// Objectives, story scenes, pause and debug tuning in a played mission, the objectives placed from tests/Objective*.prefab.
 public class ObjectiveTests : MissionTest
 {
 	[Fact]
-	public void J32_Objectives_HintHoldZoneDefusesBomb_ActionButtonOpensDoor_FinalObjectiveCompletes()
+	public void Objectives_HintHoldZoneDefusesBomb_ActionButtonOpensDoor_FinalObjectiveCompletes()
 	{
 		Play(5, "ObjectiveCourse");
 		Assert.Equal(State.GAMEPLAY, State);
@@ -173,7 +173,7 @@ public class ObjectiveTests : MissionTest
 	}
 
 	[Fact]
-	public void J33_StoryFlashBack_TimedBombCuesIt_StoryCameraAndDialog_ThenControlReturns()
+	public void StoryFlashBack_TimedBombCuesIt_StoryCameraAndDialog_ThenControlReturns()
 	{
 		Play(5);
 		Place("ObjectiveStory");
@@ -207,7 +207,7 @@ public class ObjectiveTests : MissionTest
 	}
 
 	[Fact]
-	public void J34_PauseListsTargets_ResumeGoesOn_Crouch_AbortBackToMenusKeepingSkulls()
+	public void PauseListsTargets_ResumeGoesOn_Crouch_AbortBackToMenusKeepingSkulls()
 	{
 		Play(4);
 		Do("tap pauseBtn");
@@ -252,7 +252,7 @@ public class ObjectiveTests : MissionTest
 	}
 
 	[Fact]
-	public void J34_HudControlHeldKeepsTheViewStill_PracticeTargetsStreamPast()
+	public void HudControlHeldKeepsTheViewStill_PracticeTargetsStreamPast()
 	{
 		Play(5);
 		Place("TutorialRange");
@@ -283,7 +283,7 @@ public class ObjectiveTests : MissionTest
 	}
 
 	[Fact]
-	public void J35_DebugTuning_SearchRadiusAndFollowTimeStepWithinBounds_NextMissionStartsFresh()
+	public void DebugTuning_SearchRadiusAndFollowTimeStepWithinBounds_NextMissionStartsFresh()
 	{
 		Play(5);
 		Assert.Equal(70f, MiniMission.PlayerRadiusMax);

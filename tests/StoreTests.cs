@@ -3,14 +3,14 @@ using UnityEngine;
 using Xunit;
 using State = GameManager.GameState;
 
-/// Store, gun shop, bank and purchase dialogs: jobs J14-J20.
+/// Store, gun shop, bank and purchase dialogs.
 public class StoreTests : MenuTest
 {
 	const string Store = "StoreMenu(Clone)";
 	const string Shop = "GunShopScreen(Clone)/Panel/Grid/";
 
 	[Fact]
-	public void J14_Store_EquipOwned_LockedOpensBuy_KitAndShieldDialogs_Navigation()
+	public void Store_EquipOwned_LockedOpensBuy_KitAndShieldDialogs_Navigation()
 	{
 		WeaponController.UnlockWeapon(2);
 		Do("tap StoreBtn");
@@ -56,7 +56,7 @@ public class StoreTests : MenuTest
 	}
 
 	[Fact]
-	public void J15_BuyWeapon_PaysCashUnlocksAndEquips_ThankYou_ShortOpensOutOfCash()
+	public void BuyWeapon_PaysCashUnlocksAndEquips_ThankYou_ShortOpensOutOfCash()
 	{
 		UserPrefs.totalCash = 2000;
 		Do("tap StoreBtn", "tap equip2");
@@ -84,7 +84,7 @@ public class StoreTests : MenuTest
 	}
 
 	[Fact]
-	public void J16_BuyEquipment_KitsAndShieldForCash()
+	public void BuyEquipment_KitsAndShieldForCash()
 	{
 		UserPrefs.totalCash = 1500;
 		Do("tap StoreBtn", "tap kit2", "tap buyItemOkBtn");
@@ -107,7 +107,7 @@ public class StoreTests : MenuTest
 	}
 
 	[Fact]
-	public void J17_GunShopBundle_UnpaidNothing_PaidUnlocksAllWeapons()
+	public void GunShopBundle_UnpaidNothing_PaidUnlocksAllWeapons()
 	{
 		Do("tap 1", "tap playBtn");
 		Assert.Equal("$2.99", Label("GunShopScreen(Clone)/inappBtn/cashLabel"));
@@ -129,7 +129,7 @@ public class StoreTests : MenuTest
 	}
 
 	[Fact]
-	public void J18_Bank_CashPacksAndDeals_UnpaidNothing_PaidAddsCash()
+	public void Bank_CashPacksAndDeals_UnpaidNothing_PaidAddsCash()
 	{
 		Do("tap addCashBtn", "tap cashPack1");
 		Assert.Equal(500, UserPrefs.totalCash);
@@ -156,7 +156,7 @@ public class StoreTests : MenuTest
 	}
 
 	[Fact]
-	public void J19_PackageOfferAfterFailedMission_WithCashPack()
+	public void PackageOfferAfterFailedMission_WithCashPack()
 	{
 		Do("tap MissionsBtn", "tap Env1", "tap missionPlayBtn");
 		MenuManager.Instance.levelEnd();
@@ -180,7 +180,7 @@ public class StoreTests : MenuTest
 	}
 
 	[Fact]
-	public void J20_RestoreWithNothingOwned_QueryInventoryDialog_OkReturnsToPreviousScreen()
+	public void RestoreWithNothingOwned_QueryInventoryDialog_OkReturnsToPreviousScreen()
 	{
 		Do("tap MissionsBtn", "tap restoreBtn");
 		Assert.Equal(State.QUERY_INVENTRY, State);

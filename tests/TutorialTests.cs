@@ -5,7 +5,7 @@ using State = GameManager.GameState;
 using Step = tutorial.Tuto_State;
 using OldStep = TutorialControl.TutorialState;
 
-/// Tutorial jobs J40-J42 played in missions 1 and 2; the shooting range from tests/TutorialRange.prefab.
+/// Tutorials played in missions 1 and 2; the shooting range from tests/TutorialRange.prefab.
 public class TutorialTests : MissionTest
 {
 	static tutorial.TutorialController Tutor { get { return tutorial.TutorialController.Instance; } }
@@ -20,7 +20,7 @@ public class TutorialTests : MissionTest
 	}
 
 	[Fact]
-	public void J40_Mission1Tutorial_WelcomeWalkLookShootDeath_ThenComplete()
+	public void Mission1Tutorial_WelcomeWalkLookShootDeath_ThenComplete()
 	{
 		Play(1);
 		Assert.Equal(Step.WELCOME, Tutor.currentState);
@@ -64,7 +64,7 @@ public class TutorialTests : MissionTest
 	}
 
 	[Fact]
-	public void J40_PracticeTargets_HitOneBringsUpTheNextAndItsGunman_FinalOneEndsTheDrill_KnockedOverAfterFourHits()
+	public void PracticeTargets_HitOneBringsUpTheNextAndItsGunman_FinalOneEndsTheDrill_KnockedOverAfterFourHits()
 	{
 		Play(1, "TutorialRange");
 		Do("look -90 0", "press fireBtn", "wait 0.4", "release fireBtn");
@@ -87,7 +87,7 @@ public class TutorialTests : MissionTest
 	}
 
 	[Fact]
-	public void J41_Mission2Tutorial_BinocularsFindTheDinosaur_ThenTheDistanceMeter()
+	public void Mission2Tutorial_BinocularsFindTheDinosaur_ThenTheDistanceMeter()
 	{
 		Play(2);
 		Assert.Equal(OldStep.TUTORIAL_LEVEL_2_WELCOME, TutorialControl.Instance.currentState);
@@ -125,7 +125,7 @@ public class TutorialTests : MissionTest
 	}
 
 	[Fact]
-	public void J42_OlderTutorialHooks_WelcomeThenDownstairs_TutorialPointTurnsTheView_PracticeTargetUnlocksAutoFire()
+	public void OlderTutorialHooks_WelcomeThenDownstairs_TutorialPointTurnsTheView_PracticeTargetUnlocksAutoFire()
 	{
 		UserPrefs.isAutoFire = true;
 		Play(1, "TutorialRange");
@@ -154,7 +154,7 @@ public class TutorialTests : MissionTest
 	}
 
 	[Fact]
-	public void J42_CompletionBookkeeping_FirstTutorialSavedOnOk_FunnelClosed_LaterMissionsRunWithoutTutorial()
+	public void CompletionBookkeeping_FirstTutorialSavedOnOk_FunnelClosed_LaterMissionsRunWithoutTutorial()
 	{
 		WinMission1();
 		Assert.False(UserPrefs.isFirstTutorialCompleted);
