@@ -37,15 +37,15 @@ public class CashBoxController : MonoBehaviour {
 	/// one closest below; with cash 500 and 1000 and price 800, the second (200 over) wins.
 	/// </summary>
 	public void getCashBox(){
-		int[] x = new int[CashPanels.Length];
+		int[] cashAbovePrice = new int[CashPanels.Length];
 		
 		for(int i=0;i<CashPanels.Length;i++){
-			x[i] = CashPanels[i].GetComponent<PriceController>().Cash - GameManager.Instance.currentPackage.price;
-			if(x[i] < 0) x[i] = int.MaxValue / 2 - x[i];
+			cashAbovePrice[i] = CashPanels[i].GetComponent<PriceController>().Cash - GameManager.Instance.currentPackage.price;
+			if(cashAbovePrice[i] < 0) cashAbovePrice[i] = int.MaxValue / 2 - cashAbovePrice[i];
 		}
 		
-		int val = Min(x);
-		setCashBox(val);
+		int chosenPanel = Min(cashAbovePrice);
+		setCashBox(chosenPanel);
 		
 
 	}
