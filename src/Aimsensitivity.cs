@@ -11,8 +11,8 @@ public class Aimsensitivity : MonoBehaviour
 		if(controller)
 		{
 
-			var data = controller.getMainPlayer().GetComponent<DemoFppCharaCS>();
-			labl.text =  "" + data.horzAimSpeed;
+			var chara = controller.getMainPlayer().GetComponent<DemoFppCharaCS>();
+			labl.text =  "" + chara.horzAimSpeed;
 		}
 	}
 
@@ -27,9 +27,9 @@ public class Aimsensitivity : MonoBehaviour
 			if(controller)
 			{
 				
-				var data = controller.getMainPlayer().GetComponent<DemoFppCharaCS>();
-				data.horzAimSpeed++;
-				labl.text =  "" + data.horzAimSpeed;
+				var chara = controller.getMainPlayer().GetComponent<DemoFppCharaCS>();
+				chara.horzAimSpeed++;
+				labl.text =  "" + chara.horzAimSpeed;
 			}
 		}
 		else if(name.Equals("btn_down"))
@@ -38,9 +38,9 @@ public class Aimsensitivity : MonoBehaviour
 			if(controller)
 			{
 				
-				var data = controller.getMainPlayer().GetComponent<DemoFppCharaCS>();
-				data.horzAimSpeed--;
-				labl.text =  "" + data.horzAimSpeed;
+				var chara = controller.getMainPlayer().GetComponent<DemoFppCharaCS>();
+				chara.horzAimSpeed--;
+				labl.text =  "" + chara.horzAimSpeed;
 			}
 		}
 	}

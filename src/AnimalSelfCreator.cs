@@ -47,10 +47,10 @@ public class AnimalSelfCreator : MonoBehaviour{
             
         }
 
-        public GameObject instantiateAnimal(GameObject Position)
+        public GameObject instantiateAnimal(GameObject marker)
         {
             // A missing marker returns null, and Start would then fail on GetComponent.
-            if (!Position) return null;
+            if (!marker) return null;
             GameObject _animalInstance = null;
             string _dinosaurName = dinosaurName.ToString();
             // A random pick overwrites the serialized dinosaurName, so the field later holds the
@@ -62,7 +62,7 @@ public class AnimalSelfCreator : MonoBehaviour{
             }
             // The enum name is used as the Resources path, so each Name value needs a prefab of
             // exactly that name under a Resources folder.
-            _animalInstance = (GameObject)Instantiate(Resources.Load(_dinosaurName), Position.transform.position, Position.transform.rotation);
+            _animalInstance = (GameObject)Instantiate(Resources.Load(_dinosaurName), marker.transform.position, marker.transform.rotation);
             // Young variants report their adult name, so mission logic sees both as the same
             // species.
             _animalInstance.GetComponent<AnimalController>().name = getName(dinosaurName);
