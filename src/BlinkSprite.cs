@@ -3,13 +3,13 @@ using UnityEngine;
 public class BlinkSprite : MonoBehaviour
 {
 	UISprite sprite;
-	private float speed = 0.5f;
+	private float interval = 0.5f;
 	
 	void OnEnable()
 	{
 		sprite = gameObject.GetComponent<UISprite>();
 		// Visibility toggles every half second, starting half a second after enable.
-		InvokeRepeating("blink",speed, speed);
+		InvokeRepeating("blink",interval, interval);
 	}
 	
 	void OnDisable()

@@ -29,8 +29,8 @@ public class BulletAnimation : MonoBehaviour {
         yield return new WaitForSeconds(1);
         // The int upper bound is excluded, so each wave launches 12 to Length - 1 bullets. bullets
         // should hold more than 12.
-        int randomNo = Random.Range(12, bullets.Length);
-        for (int i = 0; i < randomNo; i++)
+        int launchCount = Random.Range(12, bullets.Length);
+        for (int i = 0; i < launchCount; i++)
         {
 
             bullets[i].transform.localPosition = orginalPositons[i];

@@ -20,8 +20,8 @@ public class EnemyController : MonoBehaviour
 		if(target && canAttack()){
             currentTime += Time.deltaTime;
 
-			Quaternion tempRotation = Quaternion.LookRotation (target.transform.position - transform.position, Vector3.up);
-			transform.rotation = Quaternion.Slerp(transform.rotation, tempRotation, Time.deltaTime * 2.0f);
+			Quaternion targetRotation = Quaternion.LookRotation (target.transform.position - transform.position, Vector3.up);
+			transform.rotation = Quaternion.Slerp(transform.rotation, targetRotation, Time.deltaTime * 2.0f);
 
 			if(currentTime >= DelayFirirngRate)
 			{
