@@ -8,7 +8,6 @@ public abstract class AnimalState : MonoBehaviour {
 
 	public int getRandomNumber(float maxValue){
 		// Returns 1..maxValue; for maxValue 3, Range(1,4) floors to 1, 2 or 3.
-		int randNo = (int)Mathf.Floor(Random.Range(1f,maxValue + 1f));
-		return randNo;
+		return (int)Mathf.Floor(Random.Range(1f,maxValue + 1f));
 	}
 }

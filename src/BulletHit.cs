@@ -17,7 +17,6 @@ public class BulletHit : AnimalState {
 			animalController = animal.GetComponent<AnimalController>();
 			animalController.setEscapeScenerio();
 			miniMission=animalController.miniMission;
-			ICharacterAnimationController AnimController = animal.GetComponent<AnimalController>() as ICharacterAnimationController;
 			animalController.health.subtractHealth();
 			// Only weak-point hits on a surviving animal play the hit reaction and sound; other
 			// hits still alert.
