@@ -32,7 +32,7 @@ public class GunShopMenuManager : IMenuManager {
 			inappBtn.transform.FindChild("cashLabel").GetComponent<UILabel>().text = "$0.99";
 		}
 		// With six weapons unlocked there is nothing left to bundle, so the button is hidden.
-		if(UserPrefs.unlockedWeaponsCount == 6){
+		if(UserPrefs.unlockedWeaponsCount == WeaponController.weaponsCount){
 			inappBtn.SetActive(false);
 		}
 	}
