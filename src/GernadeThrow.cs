@@ -22,7 +22,7 @@ public class GernadeThrow : MonoBehaviour {
     {
         // Passing a Transform clones the whole prefab and returns the clone's Transform, spawned
         // unrotated.
-        Transform gernade = Instantiate(smallGernadePrefab.transform, transform.position, Quaternion.identity) as Transform;
+        Transform gernade = Instantiate(smallGernadePrefab.transform, transform.position, Quaternion.identity);
         
         // The prefab needs a Rigidbody.
         gernade.gameObject.GetComponent<Rigidbody>().AddForce(transform.forward * speed);
