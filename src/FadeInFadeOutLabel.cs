@@ -14,7 +14,7 @@ public class FadeInFadeOutLabel : MonoBehaviour {
 
 	private float factor ;
 
-	private UILabel UI_sprite;
+	private UILabel UI_label;
 
 	private float maxValue = 0.9f;
 	private bool waitCheck;
@@ -42,11 +42,11 @@ public class FadeInFadeOutLabel : MonoBehaviour {
 					// takes 0.7s.
 					factor += Time.deltaTime * speed;
 
-					UI_sprite.color = new Color(UI_sprite.color.r, UI_sprite.color.g, UI_sprite.color.b, factor);
+					UI_label.color = new Color(UI_label.color.r, UI_label.color.g, UI_label.color.b, factor);
 
 					if(factor >= maxValue){
 
-						UI_sprite.color = new Color(UI_sprite.color.r, UI_sprite.color.g, UI_sprite.color.b, maxValue);
+						UI_label.color = new Color(UI_label.color.r, UI_label.color.g, UI_label.color.b, maxValue);
 						fadeIn = false;
 					}
 
@@ -54,13 +54,13 @@ public class FadeInFadeOutLabel : MonoBehaviour {
 
 					factor -= Time.deltaTime * speed;
 
-					UI_sprite.color = new Color(UI_sprite.color.r, UI_sprite.color.g, UI_sprite.color.b, factor);
+					UI_label.color = new Color(UI_label.color.r, UI_label.color.g, UI_label.color.b, factor);
 
 					// The 0.2 floor keeps the label readable, and turning fadeIn back on makes the
 					// fade loop instead of ending.
 					if(factor <= 0.2f){
 
-						UI_sprite.color = new Color(UI_sprite.color.r, UI_sprite.color.g, UI_sprite.color.b, 0.2f);
+						UI_label.color = new Color(UI_label.color.r, UI_label.color.g, UI_label.color.b, 0.2f);
 						fadeIn = true;
 					}					
 
@@ -69,12 +69,12 @@ public class FadeInFadeOutLabel : MonoBehaviour {
 			}else{
 
 				// With fadeInout off, the label is held opaque.
-				UI_sprite.color = new Color(UI_sprite.color.r, UI_sprite.color.g, UI_sprite.color.b, 1);
+				UI_label.color = new Color(UI_label.color.r, UI_label.color.g, UI_label.color.b, 1);
 			}
 
 		}else{
 
-			UI_sprite.color = new Color(UI_sprite.color.r, UI_sprite.color.g, UI_sprite.color.b, 1);
+			UI_label.color = new Color(UI_label.color.r, UI_label.color.g, UI_label.color.b, 1);
 		}
 	}
 	
@@ -89,7 +89,7 @@ public class FadeInFadeOutLabel : MonoBehaviour {
 	
 	public void Activate(float Max)
 	{
-		UI_sprite = GetComponent<UILabel>();
+		UI_label = GetComponent<UILabel>();
 		maxValue = Max;
 		
 		
@@ -101,7 +101,7 @@ public class FadeInFadeOutLabel : MonoBehaviour {
 		
 		gameObject.SetActive(true);
 		
-		UI_sprite.color = new Color(UI_sprite.color.r, UI_sprite.color.g, UI_sprite.color.b, 0f);
+		UI_label.color = new Color(UI_label.color.r, UI_label.color.g, UI_label.color.b, 0f);
 		
 		
 		if(isFirstTime){
@@ -116,9 +116,9 @@ public class FadeInFadeOutLabel : MonoBehaviour {
 	public void Activate()
 	{
 		gameObject.SetActive(true);
-		UI_sprite = GetComponent<UILabel>();
+		UI_label = GetComponent<UILabel>();
 		
-		UI_sprite.color = new Color(UI_sprite.color.r, UI_sprite.color.g, UI_sprite.color.b, 1f);
+		UI_label.color = new Color(UI_label.color.r, UI_label.color.g, UI_label.color.b, 1f);
 		
 	}
 
