@@ -386,8 +386,8 @@ public class GunCS : MonoBehaviour {
 				{
 					playerFirst =  GameObject.Find("PLAYER_first");
 				}
-				Quaternion tempQuat = playerFirst.transform.rotation; 
-				Instantiate(Resources.Load("effects/impactFlesh"), hit.point,  Quaternion.Euler(tempQuat.eulerAngles.x, -tempQuat.eulerAngles.y, tempQuat.eulerAngles.z));
+				Quaternion playerRotation = playerFirst.transform.rotation; 
+				Instantiate(Resources.Load("effects/impactFlesh"), hit.point,  Quaternion.Euler(playerRotation.eulerAngles.x, -playerRotation.eulerAngles.y, playerRotation.eulerAngles.z));
 				MissionManager.IncrimentTotalHits();
 				
 				
@@ -443,7 +443,7 @@ public class GunCS : MonoBehaviour {
 
 			}else if (hit.collider.transform.tag=="Enemy" || hit.collider.transform.CompareTag("Head"))
 			{
-				Quaternion tempQuat = GameObject.Find("PLAYER_first").transform.rotation; 
+				Quaternion playerRotation = GameObject.Find("PLAYER_first").transform.rotation; 
 
 				// Kept for LastAnimationHit, which runs after hit may have been overwritten.
 				hitTransformRef = hit;
@@ -464,12 +464,12 @@ public class GunCS : MonoBehaviour {
 					isWeakPointHit = true;
 				}
 				// Can return null, so the effect is only placed when one comes back.
-				GameObject newBullet = modeController.getBloodEffect(hit.distance);
+				GameObject bloodEffect = modeController.getBloodEffect(hit.distance);
 
-				if(newBullet != null)
+				if(bloodEffect != null)
 				{
-					newBullet.transform.rotation =  Quaternion.Euler(tempQuat.eulerAngles.x, -tempQuat.eulerAngles.y, tempQuat.eulerAngles.z);
-					newBullet.transform.position = hit.point;
+					bloodEffect.transform.rotation =  Quaternion.Euler(playerRotation.eulerAngles.x, -playerRotation.eulerAngles.y, playerRotation.eulerAngles.z);
+					bloodEffect.transform.position = hit.point;
 				}
 				// The static damage is set before BulletHit is added and executed on the animal.
 				setDistanceBaseDamage(hit.distance, isWeakPointHit);
@@ -617,14 +617,14 @@ public class GunCS : MonoBehaviour {
 			hitTransformRef.transform.GetComponent<AnimalController>().gameObject.GetComponent<BulletHit>().LastDeath();
 		}
 
-		GameObject newBullet = modeController.getBloodEffect(hitTransformRef.distance);
+		GameObject bloodEffect = modeController.getBloodEffect(hitTransformRef.distance);
 		
 		
 		
-		if(newBullet != null)
+		if(bloodEffect != null)
 		{
-			newBullet.transform.rotation =  Quaternion.Euler(playerFirst.transform.eulerAngles.x ,-playerFirst.transform.eulerAngles.y,playerFirst.transform.eulerAngles.z);
-			newBullet.transform.position = hitTransformRef.point;
+			bloodEffect.transform.rotation =  Quaternion.Euler(playerFirst.transform.eulerAngles.x ,-playerFirst.transform.eulerAngles.y,playerFirst.transform.eulerAngles.z);
+			bloodEffect.transform.position = hitTransformRef.point;
 		}
 	}
 
