@@ -99,14 +99,14 @@ public class GunShopStatus : MonoBehaviour {
 
 	}
 	public void setBuyBtnStats(){
-		GameObject[] allBuyWeaponGrid = GameObject.FindGameObjectsWithTag("Weaponss");
-		foreach (GameObject gunGrid in allBuyWeaponGrid) {
+		GameObject[] useButtons = GameObject.FindGameObjectsWithTag("Weaponss");
+		foreach (GameObject useButton in useButtons) {
 			// Parent names must be numeric or int.Parse throws. Rows only switch to Use here and
 			// never back to a price.
-			int weaponIndex = int.Parse(gunGrid.transform.parent.name); 
+			int weaponIndex = int.Parse(useButton.transform.parent.name); 
 			if(WeaponController.IsWeaponUnlocked(weaponIndex)){
-				gunGrid.transform.FindChild("dollar").GetComponent<UISprite>().enabled = false;
-				gunGrid.transform.FindChild("use").GetComponent<UILabel>().text = "Use";
+				useButton.transform.FindChild("dollar").GetComponent<UISprite>().enabled = false;
+				useButton.transform.FindChild("use").GetComponent<UILabel>().text = "Use";
 			}
 		
 		}
