@@ -174,7 +174,7 @@ public class MainMenuManager : IMenuManager
 				SingeltonBase<GAManager>.Instance.LogDesignEvent("MainMenu:Play");
 				
 				//Tutorial Funnel log
-				if(UserPrefs.TutorialFlowState != TutorialFlowController.FLOW_STATE.NONE.GetHashCode() && UserPrefs.currentEnvironmentNo < 4 && UserPrefs.currentEnvironmentNo == MissionControler.ENVIRONMNET_ID.DUST_DAY.GetHashCode()) 
+				if(UserPrefs.TutorialFlowState != TutorialFlowController.FLOW_STATE.NONE.GetHashCode() && UserPrefs.currentEnvironmentNo < UserPrefs.totalEnvironments && UserPrefs.currentEnvironmentNo == MissionControler.ENVIRONMNET_ID.DUST_DAY.GetHashCode()) 
 					SingeltonBase<GAManager>.Instance.LogDesignEvent("Tutorial:Mission"+UserPrefs.currentMissionNo+":Play");
 				
 				// The mission is forced to 3 here, so the mission 1 direct-play branch below never

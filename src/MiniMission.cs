@@ -90,9 +90,9 @@ public class MiniMission : MonoBehaviour
         }
 
         // Caps the mission number before it is used as an index into Levels below.
-        if (UserPrefs.currentMissionNo > 20)
+        if (UserPrefs.currentMissionNo > UserPrefs.MAX_MISSIONS)
         {
-            UserPrefs.currentMissionNo = 20;
+            UserPrefs.currentMissionNo = UserPrefs.MAX_MISSIONS;
         }
 
         // Mission 1 in DUST_DAY leaves the Levels objects as they are. Otherwise only
