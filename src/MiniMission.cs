@@ -454,11 +454,11 @@ public class MiniMission : MonoBehaviour
         }
     }
 
-    public void shouldITakeCover(GameObject diedEnemy, Transform destination, bool isForceMovement)
+    public void shouldITakeCover(GameObject enemy, Transform destination, bool isForceMovement)
     {
 
         int chance = UnityEngine.Random.Range(0, 100);
-        SoldierController controller = diedEnemy.GetComponent<AnimationController.SoldierController>();
+        SoldierController controller = enemy.GetComponent<AnimationController.SoldierController>();
 
         // The soldier stays put and only pauses fire in three cases: on a 9-in-100 roll (values 91
         // to 99) when there is no destination and no forced move, in missions 1 and 2 of DUST_DAY,
@@ -498,7 +498,7 @@ public class MiniMission : MonoBehaviour
             }
             else
             {
-                Destroy(diedEnemy, 3.0f);
+                Destroy(enemy, 3.0f);
             }
 
         }
@@ -509,10 +509,10 @@ public class MiniMission : MonoBehaviour
     }
 
 
-    public void shouldItTakeCover(GameObject diedEnemy, Transform destination, bool isForceMovement)
+    public void shouldItTakeCover(GameObject enemy, Transform destination, bool isForceMovement)
     {
         int chance = UnityEngine.Random.Range(0, 100);
-        SoldierController controller = diedEnemy.GetComponent<AnimationController.SoldierController>();
+        SoldierController controller = enemy.GetComponent<AnimationController.SoldierController>();
         if ((chance > 90 && destination == null && isForceMovement == false) ||
             (UserPrefs.currentMissionNo <= 2 && UserPrefs.currentEnvironmentNo == MissionControler.ENVIRONMNET_ID.DUST_DAY.GetHashCode()) ||
             MissionManager.LastBullet)
@@ -549,7 +549,7 @@ public class MiniMission : MonoBehaviour
             }
             else
             {
-                Destroy(diedEnemy, 3.0f);
+                Destroy(enemy, 3.0f);
             }
 
         }
@@ -566,7 +566,7 @@ public class MiniMission : MonoBehaviour
         return id;
     }
 
-    public Transform getPlayerNearestDestination(SoldierController diedEnemyController)
+    public Transform getPlayerNearestDestination(SoldierController soldier)
     {
         
 		int selectedDestinationPosition = 0;
@@ -621,14 +621,14 @@ public class MiniMission : MonoBehaviour
 
         // Index 0 is the starting choice without any checks. Later entries replace it only if they
         // are closer to the soldier, not among the last 4 picks, and in sight of the player.
-        float minDistance = Vector3.Distance(availableDestinationPos[0].transform.position, diedEnemyController.gameObject.transform.position);
+        float minDistance = Vector3.Distance(availableDestinationPos[0].transform.position, soldier.gameObject.transform.position);
         bool isOneInLineOfSight = false;
         for (int i = 1; i < availableDestinationPos.Count; i++)
         {
-            float disTemp = Vector3.Distance(availableDestinationPos[i].transform.position, diedEnemyController.gameObject.transform.position);
-            if (disTemp < minDistance && !isItPreviousDestination(availableDestinationPos[i].transform) && isInlineofSightofPlayer(availableDestinationPos[i].transform))
+            float distance = Vector3.Distance(availableDestinationPos[i].transform.position, soldier.gameObject.transform.position);
+            if (distance < minDistance && !isItPreviousDestination(availableDestinationPos[i].transform) && isInlineofSightofPlayer(availableDestinationPos[i].transform))
             {
-                minDistance = disTemp;
+                minDistance = distance;
                 selectedDestinationPosition = i;
                 isOneInLineOfSight = true;
             }
@@ -691,8 +691,8 @@ public class MiniMission : MonoBehaviour
         int selectedDestinationPosition = 0;
         for (int i = 0; i < enemyInVisiblePosList.Count; i++)
         {
-            float dis = Vector3.Distance(enemyInVisiblePosList[i].transform.position, modeController.getActivePlayer().transform.position);
-            if (dis > 20 && dis < 40 && !isItPreviousInvisiblePosition(enemyInVisiblePosList[i].transform))
+            float distance = Vector3.Distance(enemyInVisiblePosList[i].transform.position, modeController.getActivePlayer().transform.position);
+            if (distance > 20 && distance < 40 && !isItPreviousInvisiblePosition(enemyInVisiblePosList[i].transform))
             {
                 selectedDestinationPosition = i;
                 break;
@@ -726,7 +726,7 @@ public class MiniMission : MonoBehaviour
     /// the soldier's current destination, and be in sight. The search repeats within 140 units,
     /// then falls back to the first registered destination.
     /// </summary>
-    public Transform getNearestDistinectDestination(SoldierController diedEnemyController)
+    public Transform getNearestDistinectDestination(SoldierController soldier)
     {
 
         int selectedDestinationPosition = 0;
@@ -738,7 +738,7 @@ public class MiniMission : MonoBehaviour
             if (cols[i].gameObject.GetComponent<EnemyDestination>())
             {
                 float distance = Vector3.Distance(cols[i].gameObject.transform.position, modeController.getActivePlayer().transform.position);
-                if (distance > minRadius && !cols[i].gameObject.transform.Equals(lastEnemyDestination) && !cols[i].gameObject.transform.Equals(diedEnemyController.getDestination()) && isInlineofSightofPlayer(cols[i].gameObject.transform))
+                if (distance > minRadius && !cols[i].gameObject.transform.Equals(lastEnemyDestination) && !cols[i].gameObject.transform.Equals(soldier.getDestination()) && isInlineofSightofPlayer(cols[i].gameObject.transform))
                 {
                     lastEnemyDestination = cols[i].gameObject.transform;
                     return cols[i].gameObject.transform;
@@ -755,7 +755,7 @@ public class MiniMission : MonoBehaviour
             if (cols[i].gameObject.GetComponent<EnemyDestination>())
             {
                 float distance = Vector3.Distance(cols[i].gameObject.transform.position, modeController.getActivePlayer().transform.position);
-                if (distance > minRadius && !cols[i].gameObject.transform.Equals(lastEnemyDestination) && !cols[i].gameObject.transform.Equals(diedEnemyController.getDestination()) && isInlineofSightofPlayer(cols[i].gameObject.transform))
+                if (distance > minRadius && !cols[i].gameObject.transform.Equals(lastEnemyDestination) && !cols[i].gameObject.transform.Equals(soldier.getDestination()) && isInlineofSightofPlayer(cols[i].gameObject.transform))
                 {
                     lastEnemyDestination = cols[i].gameObject.transform;
                     return cols[i].gameObject.transform;
@@ -775,10 +775,10 @@ public class MiniMission : MonoBehaviour
     /// Picks a random destination within 70 units of the given transform, which in this class is a
     /// spawn spot; with none there, the spawn spot itself.
     /// </summary>
-    public Transform getEnemyNearestDistinectDestination(Transform diedEnemyController)
+    public Transform getEnemyNearestDistinectDestination(Transform origin)
     {
         int selectedDestinationPosition = 0;
-        Collider[] cols = Physics.OverlapSphere(diedEnemyController.position, PlayerRadiusMax);
+        Collider[] cols = Physics.OverlapSphere(origin.position, PlayerRadiusMax);
 
         List<GameObject> availableDestinationPos = new List<GameObject>();
           
@@ -796,7 +796,7 @@ public class MiniMission : MonoBehaviour
             selectedDestinationPosition = (int)Mathf.Floor(UnityEngine.Random.Range(0, availableDestinationPos.Count));
         }
 
-        return availableDestinationPos.Count > 0 ? availableDestinationPos[selectedDestinationPosition].transform : diedEnemyController;
+        return availableDestinationPos.Count > 0 ? availableDestinationPos[selectedDestinationPosition].transform : origin;
     }
 
     public Transform getEnemyNearestDistinctDestination(AnimalController animalController)
@@ -883,7 +883,7 @@ public class MiniMission : MonoBehaviour
         }
 
 
-        bool isOneInLineOfSight = false;
+        bool isNewDestinationFound = false;
         // Makes up to 2n - 1 random tries for one that is not among the last 4 picks. If all fail,
         // index 0 is used.
         for (int i = 1; i < (availableDestinationPos.Count*2); i++)
@@ -892,7 +892,7 @@ public class MiniMission : MonoBehaviour
             if (!isItPreviousDestination(availableDestinationPos[id].transform))
             {
                     selectedDestinationPosition = id;
-                    isOneInLineOfSight = true;
+                    isNewDestinationFound = true;
                     break;
             }
         }
@@ -907,12 +907,12 @@ public class MiniMission : MonoBehaviour
     /// Returns the index of the first destination that differs from the soldier's current one, or 0
     /// if every destination matches or the list is empty.
     /// </summary>
-    public int getOtherDestination(SoldierController diedEnemyController)
+    public int getOtherDestination(SoldierController soldier)
     {
         int selectedDestinationPosition = 0;
         for (int i = 0; i < destinationPosList.Count; i++)
         {
-            if (!destinationPosList[i].transform.Equals(diedEnemyController.getDestination()))
+            if (!destinationPosList[i].transform.Equals(soldier.getDestination()))
             {
                 selectedDestinationPosition = i;
                 break;
