@@ -30,8 +30,7 @@ public class MainMManager : IMenuManager {
 		case ButtonNames.ButtonName.LEVEL:
 			// Level buttons must be named with their mission number alone, such as "7"; any other
 			// name makes int.Parse throw.
-			int btnNo = int.Parse(btn.transform.name);  		
-			UserPrefs.currentMissionNo = btnNo; 
+			UserPrefs.currentMissionNo = int.Parse(btn.transform.name); 
 			// The choice is saved before the lock check, so a locked mission still becomes the
 			// last selection.
 			UserPrefs.lastMissionSelected[UserPrefs.currentEnvironmentNo] = UserPrefs.currentMissionNo;

@@ -562,8 +562,7 @@ public class MiniMission : MonoBehaviour
 
     int getDestinationId()
     {
-        int id = 0;
-        return id;
+        return 0;
     }
 
     public Transform getPlayerNearestDestination(SoldierController soldier)
