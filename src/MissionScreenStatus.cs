@@ -53,11 +53,11 @@ public class MissionScreenStatus : MonoBehaviour {
 	{
 		// Returns early while the grid object is not active in the scene, since the tagged and
 		// named lookups below would find nothing.
-		if (!(bool)GameObject.Find("MissionsGrid")) return;
+		if (!GameObject.Find("MissionsGrid")) return;
 		// Each mission page is 1260 units wide, so mission 3 puts the grid at (3-1)*-1260+4.3 =
 		// -2515.7 to show that page.
 		missionsGrid.transform.localPosition = new Vector3((UserPrefs.currentMissionNo-1)*-1260+4.3f,158.5738f,-5.050786f);
-		(SingeltonBase<SliderIndicator>.Instance as SliderIndicator).Set (UserPrefs.currentMissionNo, UserPrefs.currentMissionNo);
+		SingeltonBase<SliderIndicator>.Instance.Set (UserPrefs.currentMissionNo, UserPrefs.currentMissionNo);
 		SetStatusOfRecommendedWeapons ();
 		foreach (GameObject go in GameObject.FindGameObjectsWithTag("MissionHealthLabel"))
 		{
@@ -168,14 +168,14 @@ public class MissionScreenStatus : MonoBehaviour {
 			btn.hoverSprite = "equipped-up";
 			btn.pressedSprite = "equipped-up";
 			AnimateButton anim = gunBuyBtn.GetComponent<AnimateButton>();
-			if ((bool)anim)
+			if (anim)
 			{
 				anim.enabled = false;
 			}
 			// The buy animation is stopped once the item is owned or equipped; it is only switched
 			// back on in the buy branch.
 			iTween tween = gunBuyBtn.GetComponent<iTween>();
-			if ((bool)tween)
+			if (tween)
 			{
 				tween.enabled = false;
 			}
@@ -190,12 +190,12 @@ public class MissionScreenStatus : MonoBehaviour {
 			btn.hoverSprite = "equip-up";
 			btn.pressedSprite = "equip-up";
 			AnimateButton anim = gunBuyBtn.GetComponent<AnimateButton>();
-			if ((bool)anim)
+			if (anim)
 			{
 				anim.enabled = false;
 			}
 			iTween tween = gunBuyBtn.GetComponent<iTween>();
-			if ((bool)tween)
+			if (tween)
 			{
 				tween.enabled = false;
 			}
@@ -203,7 +203,7 @@ public class MissionScreenStatus : MonoBehaviour {
 		else
 		{	
 			AnimateButton anim = gunBuyBtn.GetComponent<AnimateButton>();
-			if ((bool)anim)
+			if (anim)
 			{
 				anim.enabled = true;
 			}
@@ -230,16 +230,16 @@ public class MissionScreenStatus : MonoBehaviour {
 			{	
 				
 				go.SetActive(false);
-				GameObject tmpHolder;
-				tmpHolder = GameObject.Find("cashHolder"+missionNo);
-				if (tmpHolder != null)
+				GameObject cashHolder;
+				cashHolder = GameObject.Find("cashHolder"+missionNo);
+				if (cashHolder != null)
 				{
-				tmpHolder.SetActive(false);
+				cashHolder.SetActive(false);
 				}
-				tmpHolder = GameObject.Find("cashHolderC"+missionNo);
-				if (tmpHolder != null)
+				cashHolder = GameObject.Find("cashHolderC"+missionNo);
+				if (cashHolder != null)
 				{
-				tmpHolder.SetActive(false);
+				cashHolder.SetActive(false);
 				}
 			}
 			else
