@@ -25,7 +25,7 @@ public class MissionManager : MonoBehaviour
 	{
 		AnimalEnums.Name[] dinos = { AnimalEnums.Name.Velociraptor, AnimalEnums.Name.Compsognathus, AnimalEnums.Name.Parasaurolophus,
 			AnimalEnums.Name.Stegosauras, AnimalEnums.Name.Diplodocus, AnimalEnums.Name.Spinosauras, AnimalEnums.Name.Tyrannosauras };
-		MissionInfo[] missions = new MissionInfo[20];
+		MissionInfo[] missions = new MissionInfo[UserPrefs.MAX_MISSIONS];
 		for (int i = 0; i < missions.Length; i++)
 		{
 			int n = i + 1;
