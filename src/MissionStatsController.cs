@@ -99,7 +99,7 @@ public class MissionStatsController : MonoBehaviour
 		{
 			// The int Random.Range excludes the max, so every index from 0 to hints.Length-1 can
 			// be chosen.
-			hintLabel.text = hints[(int)Random.Range(0,(int)hints.Length)];
+			hintLabel.text = hints[Random.Range(0,hints.Length)];
 		}
 	}
 }
