@@ -90,11 +90,11 @@ public class MissionStartMenuManager : IMenuManager
 			// Radar blinking is started only for missions after 3.
 			if(UserPrefs.currentMissionNo > 3)
 			{
-				NavigationController nc = FindObjectOfType(typeof(NavigationController)) as NavigationController;
-				if(nc)
+				NavigationController navigationController = FindObjectOfType(typeof(NavigationController)) as NavigationController;
+				if(navigationController)
 				{
 					//Invoke radar blinking in case of some alerts
-					nc.WaitForBlinking();
+					navigationController.WaitForBlinking();
 				}
 			}
 			
