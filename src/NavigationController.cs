@@ -23,7 +23,7 @@ public class NavigationController : MonoBehaviour {
 		Player = GameObject.FindWithTag("ActivePlayer");
 	}
 
-	const float timeT = 3f;
+	const float blinkTime = 3f;
 	/// <summary>
 	/// With isLastNode true the checkpoint argument is ignored and an enemy is picked instead; this
 	/// method never clears the flag.
@@ -47,8 +47,8 @@ public class NavigationController : MonoBehaviour {
 				// The first mini-mission with a non-empty visible list wins, and one of its
 				// enemies is chosen at random.
 				if (miniMissions[i].enemyVisibleList != null && miniMissions[i].enemyVisibleList.Count > 0) {
-					int ran = UnityEngine.Random.Range(0,miniMissions[i].enemyVisibleList.Count);
-					currentCheckPoint = miniMissions[i].enemyVisibleList[ran].transform;
+					int randomIndex = UnityEngine.Random.Range(0,miniMissions[i].enemyVisibleList.Count);
+					currentCheckPoint = miniMissions[i].enemyVisibleList[randomIndex].transform;
 					foundMiniMission = true;
 					break;
 				}
@@ -81,9 +81,9 @@ public class NavigationController : MonoBehaviour {
 	public void BlinkArrow() {
 		if (arrow3d) {
 			arrow3dRendrer = arrow3d.GetComponentInChildren<Renderer>();
-			iTween.MoveTo(arrow3dRendrer.gameObject,iTween.Hash("y",-0.14f,"time",timeT,"islocal",true));
-			iTween.ScaleTo(arrow3dRendrer.gameObject,iTween.Hash("x",1f,"y",1f,"time",timeT,"islocal",true));
-			Invoke("WaitForBlinking",timeT-1f);
+			iTween.MoveTo(arrow3dRendrer.gameObject,iTween.Hash("y",-0.14f,"time",blinkTime,"islocal",true));
+			iTween.ScaleTo(arrow3dRendrer.gameObject,iTween.Hash("x",1f,"y",1f,"time",blinkTime,"islocal",true));
+			Invoke("WaitForBlinking",blinkTime-1f);
 		}
 	}
 	public void IntroduceNavigationArrow() {
