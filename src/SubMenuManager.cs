@@ -253,10 +253,10 @@ public class SubMenuManager : SingeltonBase<SubMenuManager>
 
 			// Leaving the bank looks up the "StoreMenu" tag, not a bank tag.
 			case GameManager.GameState.BANKSCREEN:
-				GameObject storeMenu1 = GameObject.FindGameObjectWithTag("StoreMenu");
-				if (storeMenu1 != null)
+				GameObject storeMenu = GameObject.FindGameObjectWithTag("StoreMenu");
+				if (storeMenu != null)
 				{
-					Destroy(storeMenu1);
+					Destroy(storeMenu);
 				}
 				break;
 			case GameManager.GameState.INVENTORYSCREEN:
