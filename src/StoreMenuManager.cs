@@ -127,13 +127,13 @@ public class StoreMenuManager : IMenuManager {
             
             case ButtonNames.ButtonName.BUYHEALTHKIT:
 
-                int selection1 = int.Parse(btn.gameObject.name[btn.gameObject.name.Length - 1].ToString());
+                int kitSlot = int.Parse(btn.gameObject.name[btn.gameObject.name.Length - 1].ToString());
                 UISprite costTypeUISprite2 = btn.GetComponentInChildren<UISprite>();
 
                 ParameterValues = new List<System.Object>();
                 // Converts the kit's slot number into a 0-based item index after the weapons band.
                 // Example: with 5 weapons, kit 2 becomes index 6.
-                ParameterValues.Add((selection1 + WeaponController.weaponsCount) - 1);
+                ParameterValues.Add((kitSlot + WeaponController.weaponsCount) - 1);
                 ParameterValues.Add(btn);
                 ParameterValues.Add(costTypeUISprite2);
                 ParameterValues.Add(1);                
@@ -147,11 +147,11 @@ public class StoreMenuManager : IMenuManager {
                 }
 
                     Debug.LogError("Reminder Remove Test Code");
-                    if (selection1 == 1)
+                    if (kitSlot == 1)
                     {
                         UserPrefs.EquipedBinocolar = RadarController.BINOCOLAR_DEVICES.BASIC.GetHashCode();
                     }
-                    else if (selection1 == 2)
+                    else if (kitSlot == 2)
                     {
                         UserPrefs.EquipedBinocolar = RadarController.BINOCOLAR_DEVICES.ADCANCE.GetHashCode();
                     }
@@ -173,12 +173,12 @@ public class StoreMenuManager : IMenuManager {
                 // assignment below run.
                 if (costUILabel.text == "BUY")
                 {                 
-                    int selection2 = int.Parse(btn.gameObject.name[btn.gameObject.name.Length - 1].ToString());
+                    int shieldSlot = int.Parse(btn.gameObject.name[btn.gameObject.name.Length - 1].ToString());
 
                     ParameterValues = new List<System.Object>();
                     // Shield index comes after the weapons and kits. Example: 5 weapons, 2 kits,
                     // shield 1 gives index 7.
-                    ParameterValues.Add((selection2 + (WeaponController.weaponsCount + WeaponController.healthKitCount) - 1));
+                    ParameterValues.Add((shieldSlot + (WeaponController.weaponsCount + WeaponController.healthKitCount) - 1));
                     ParameterValues.Add(btn);
                     ParameterValues.Add(costTypeUISprite);
                     ParameterValues.Add(shild);
@@ -186,15 +186,15 @@ public class StoreMenuManager : IMenuManager {
                     SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND, GameManager.GameState.BUYEQUIPMENT);
 
                     Debug.LogError("Reminder Remove Test Code");
-                    if (selection2 == 1)
+                    if (shieldSlot == 1)
                     {
                         UserPrefs.EquipedRadar = RadarController.RADAR_DEVICES.BEEP_DISTANCE.GetHashCode();
                     }
-                    else if (selection2 == 2)
+                    else if (shieldSlot == 2)
                     {
                         UserPrefs.EquipedRadar = RadarController.RADAR_DEVICES.BEEP_DISTANCE_DIRECTION.GetHashCode();
                     }
-                    else if (selection2 == 3)
+                    else if (shieldSlot == 3)
                     {
                         UserPrefs.EquipedRadar = RadarController.RADAR_DEVICES.ADVANCE.GetHashCode();
                     }
