@@ -184,9 +184,9 @@ public class TimerControl : MonoBehaviour {
 		Time.timeScale = 0.5f;
 		
 		// This assumes the main camera carries both fisheye components.
-		GameObject frezzer = GameObject.FindWithTag("MainCamera");
-		frezzer.GetComponent<Fisheye>().enabled = true;
-		frezzer.GetComponent<FishEyeEffect>().enabled = true;
+		GameObject mainCamera = GameObject.FindWithTag("MainCamera");
+		mainCamera.GetComponent<Fisheye>().enabled = true;
+		mainCamera.GetComponent<FishEyeEffect>().enabled = true;
 		GameManager.Instance.ChangeState(GameManager.SoundState.HEARTBEAT);
 		
 		//call CourutineTime
