@@ -46,8 +46,7 @@ public class TriggerController : MonoBehaviour {
 		{
 			// Fraction of the hold time elapsed, not clamped. With timeToDisposeBomb 10, 4 s
 			// inside gives 0.4.
-			float diff = (Time.time - time) / timeToDisposeBomb;
-			UserPrefs.TriggerStatusValue = diff;
+			UserPrefs.TriggerStatusValue = (Time.time - time) / timeToDisposeBomb;
 			MenuManager.Instance.showTriggerStatusDialog();
 		}
 		if(other.gameObject.CompareTag("ActivePlayer") && Time.time >= time + timeToDisposeBomb)
