@@ -34,12 +34,12 @@ namespace UnityEngine
 	{
 		public delegate void LogCallback(string condition, string stackTrace, LogType type);
 		public static event LogCallback logMessageReceived;
-		static string dataPath0;
+		static string assignedDataPath;
 		static readonly List<string> levels = new List<string>();
 		public static string persistentDataPath
 		{
-			get { return dataPath0 ?? Path.Combine(AppContext.BaseDirectory, "saves"); }
-			set { dataPath0 = value; }
+			get { return assignedDataPath ?? Path.Combine(AppContext.BaseDirectory, "saves"); }
+			set { assignedDataPath = value; }
 		}
 		public static int loadedLevel { get; private set; }
 		public static string loadedLevelName { get; private set; } = "";
