@@ -84,8 +84,8 @@ public class UIImageButton : MonoBehaviour
 	void OnPress(bool isPressed)
 	{
 		UISprite sprite = GetComponentInChildren<UISprite>();
-		string name = isPressed ? pressedSprite : normalSprite;
-		if (sprite != null && !string.IsNullOrEmpty(name)) sprite.spriteName = name;
+		string spriteName = isPressed ? pressedSprite : normalSprite;
+		if (sprite != null && !string.IsNullOrEmpty(spriteName)) sprite.spriteName = spriteName;
 	}
 }
 
