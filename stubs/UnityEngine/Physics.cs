@@ -173,8 +173,7 @@ namespace UnityEngine
 
 		internal static RaycastHit MakeHit(Collider c, Vector3 o, Vector3 d, float t)
 		{
-			var p = o + d * t;
-			return new RaycastHit { col = c, point = p, distance = t };
+			return new RaycastHit { col = c, point = o + d * t, distance = t };
 		}
 
 		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
