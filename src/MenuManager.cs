@@ -268,7 +268,7 @@ public class MenuManager : SingeltonBase<MenuManager>
 
 	public void BloodAnimation(BloodSpritesEnum.BloodSprites side, float value)
 	{
-		hud(h => h.displayDamageIndicatorSprite((HudControl_.BloodSprites)(int)side, value));
+		hud(h => h.displayDamageIndicatorSprite((HudControl_.BloodSprites)side, value));
 	}
 
 	public void displayDeathSprite()
