@@ -61,7 +61,7 @@ public class ModeController : MonoBehaviour
 	GameObject take(GameObject prefab)
 	{
 		GameObject go = ObjectPoolNew.instance ? ObjectPoolNew.instance.GetObjectForType(prefab.name, true, transform.position) : null;
-		if (!go) go = Instantiate(prefab) as GameObject;
+		if (!go) go = Instantiate(prefab);
 		go.SetActive(true);
 		return go;
 	}

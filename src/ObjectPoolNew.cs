@@ -30,7 +30,7 @@ public class ObjectPoolNew : MonoBehaviour {
 			if (i < amountToBuffer.Length) bufferAmount = amountToBuffer[i];
 			else bufferAmount = defaultBufferAmount;
 			for (int j = 0; j < bufferAmount; j++) {
-				GameObject newObj = Instantiate(objectPrefab) as GameObject;
+				GameObject newObj = Instantiate(objectPrefab);
 				// The name must equal the prefab's, since lookup and return both match by name.
 				newObj.name = objectPrefab.name;
 				PoolObject (newObj);
@@ -61,7 +61,7 @@ public class ObjectPoolNew : MonoBehaviour {
 				else if(!onlyPooled) {
 					Debug.Log("Not Pooled.......");
 					// A fresh instance takes the prefab's name, so it can be pooled back, and is moved to position.
-					GameObject newObj = Instantiate(objectPrefabs[i]) as GameObject;
+					GameObject newObj = Instantiate(objectPrefabs[i]);
 					newObj.name = objectPrefabs[i].name;
 					newObj.transform.position = position;
 					return newObj;

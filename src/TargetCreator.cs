@@ -17,7 +17,7 @@ public class TargetCreator : MonoBehaviour {
 	
 	public void createTarget()
 	{
-		GameObject g = Instantiate (target, new Vector3 (-5f, 0.7f, -2.5f), transform.rotation) as GameObject;
+		GameObject g = Instantiate (target, new Vector3 (-5f, 0.7f, -2.5f), transform.rotation);
 		g.SetActive (true);
 	}
 }
