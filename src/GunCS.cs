@@ -447,6 +447,11 @@ public class GunCS : MonoBehaviour {
 
 				// Kept for LastAnimationHit, which runs after hit may have been overwritten.
 				hitTransformRef = hit;
+				MissionManager.IncrimentTotalHits();
+				if(hit.collider.transform.CompareTag("Head"))
+				{
+					MissionManager.headShots++;
+				}
 
 				// Range(0,100) yields 0 to 99, and 61 to 99 count as a weak point, about 39% of
 				// shots. Mission 1 always counts as a weak point.

@@ -38,6 +38,21 @@ public class MissionEndTests : MissionTest
 	}
 
 	[Fact]
+	public void MissionComplete_AfterMission1_HitsOnTheAnimalsHeadScoreAccuracyXpAndStars()
+	{
+		Play(2);
+		Vector3 head = Object.FindObjectOfType<AnimalController>().transform.Find("head").position;
+		Do(System.FormattableString.Invariant($"look {YawTo(head)} 0"));
+		int cash = UserPrefs.totalCash;
+		Do("press fireBtn", "wait 5", "release fireBtn", "wait 8");
+		Assert.Equal(State.LEVELCOMPLETE, State);
+		// Every hit on the head: 75 accuracy, and xp of accuracy + 10 + 2 a headshot on the base cash.
+		Assert.Equal("75", Label("accuracyLabel"));
+		Assert.Equal(MissionManager.mission[1].cashToEarn + 85 + 2 * MissionManager.headShots, UserPrefs.totalCash - cash);
+		Assert.Equal(3, UserPrefs.starsOnMissions[1]);
+	}
+
+	[Fact]
 	public void MissionFailed_TimeUpShowsTheReason_SkullsKept_NextSkipsToTheNextMission()
 	{
 		Play(2);
